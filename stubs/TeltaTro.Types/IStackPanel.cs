@@ -1,6 +1,4 @@
 // Stand-in for the TeltaTro Pro host API (TeltaTro.Types); not the real host. See README.md.
-using System.Windows.Controls;
-
 namespace TeltaTro.Types
 {
     /// <summary>
@@ -9,8 +7,8 @@ namespace TeltaTro.Types
     public interface IStackPanel : IControlGroup, IRibbonItem
     {
         /// <summary>
-        /// The stacking direction.
+        /// The stacking direction (a System.Windows.Controls.Orientation).
         /// </summary>
-        Orientation Orientation { set; }
+        object Orientation { set; }
     }
 }

@@ -1,10 +1,9 @@
 // Stand-in for the TeltaTro Pro host API (TeltaTro.Types); not the real host. See README.md.
-using System.Windows;
-
 namespace TeltaTro.Types
 {
     /// <summary>
     /// A control the host shows in its ribbon, backstage or status bar.
+    /// The WPF values (Visibility, alignments) are taken as object, so that the stand-in also loads without WPF.
     /// </summary>
     public interface ITeltaTroControl
     {
@@ -26,7 +25,7 @@ namespace TeltaTro.Types
         /// <summary>
         /// Whether the control is shown.
         /// </summary>
-        Visibility Visibility { set; }
+        object Visibility { set; }
 
         /// <summary>
         /// The width of the control.
@@ -36,12 +35,12 @@ namespace TeltaTro.Types
         /// <summary>
         /// The horizontal alignment of the control.
         /// </summary>
-        HorizontalAlignment HorizontalAlignment { set; }
+        object HorizontalAlignment { set; }
 
         /// <summary>
         /// The vertical alignment of the control.
         /// </summary>
-        VerticalAlignment VerticalAlignment { set; }
+        object VerticalAlignment { set; }
 
         /// <summary>
         /// The help context the host opens for the control.
