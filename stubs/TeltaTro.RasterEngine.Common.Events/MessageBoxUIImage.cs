@@ -1,0 +1,11 @@
+// Stand-in for the raster engine (TeltaTro.RasterEngine.Common.Events); not the real engine. See README.md.
+namespace TeltaTro.RasterEngine.Common.Events
+{
+    /// <summary>
+    /// The image of an engine message.
+    /// </summary>
+    public enum MessageBoxUIImage
+    {
+        Information
+    }
+}
