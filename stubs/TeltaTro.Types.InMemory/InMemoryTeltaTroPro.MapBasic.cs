@@ -1,0 +1,228 @@
+// Stand-in for the TeltaTro Pro host (in-memory model used to run the add-in here); not the real host. See README.md.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace TeltaTro.Types.InMemory
+{
+    /// <summary>
+    /// The MapBasic the in-memory host understands: only the expressions and statements the add-in sends,
+    /// each answered from the host's model.
+    /// </summary>
+    public partial class InMemoryTeltaTroPro
+    {
+        private static readonly Regex MenuCommand = new Regex(@"^\s*run\s+menu\s+command\s+(\d+)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex SetWindow = new Regex(@"^\s*set\s+window\s+(\d+)\s+(front|hide)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex Token = new Regex(@"\G\s*(?:(?<number>-?\d+)|""(?<text>[^""]*)""|(?<name>\w+)\s*\()");
+        private static readonly Regex CommitSelection = new Regex(@"^\s*commit\s+table\s+selection\s+as\s+""([^""]+)""\s*$", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// Runs a statement: Run Menu Command n; Set Window w Front|Hide; Commit Table Selection As "file".
+        /// </summary>
+        public void RunMapBasicCommand(string command, bool flag)
+        {
+            Match match = MenuCommand.Match(command);
+            if (match.Success)
+            {
+                ExecutedMenuCommands.Add(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture));
+                return;
+            }
+
+            match = SetWindow.Match(command);
+            if (match.Success)
+            {
+                int windowId = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
+                if (match.Groups[2].Value.Equals("front", StringComparison.OrdinalIgnoreCase))
+                {
+                    SetFrontWindow(windowId);
+                }
+                else
+                {
+                    SetWindowState(windowId, WindowDockState.Hidden);
+                }
+
+                return;
+            }
+
+            match = CommitSelection.Match(command);
+            if (match.Success && SelectionTable != null)
+            {
+                string file = match.Groups[1].Value;
+                HostTable copy = OpenTable(Path.GetFileNameWithoutExtension(file), file, TableKind.Vector);
+                copy.Objects.AddRange(SelectedObjects);
+                return;
+            }
+
+            throw new NotSupportedException("MapBasic statement not understood by the in-memory host: " + command);
+        }
+
+        /// <summary>
+        /// Evaluates an expression made of these functions, answering text (logical values as T or F):
+        /// FrontWindow(), NumWindows(), WindowID(i), WindowInfo(w, 1 name | 3 type), MapperInfo(w, 9 layer count),
+        /// LayerInfo(w, l, 1 table | 4 displayed | 24 class: 0 vector, 2 grid, 3 thematic, 4 raster),
+        /// LayerListInfo(w, l, 1 hidden), NumTables(), TableInfo(t, 1 alias | 2 tab file | 3 kind | 4 image file | 5 raster handler),
+        /// CommandInfo(1 x | 2 y of the last click), SelectionInfo(1 table | 3 count).
+        /// </summary>
+        public string EvalMapBasicCommand(string expression)
+        {
+            int position = 0;
+            object value = Parse(expression, ref position);
+            if (expression.Substring(position).Trim().Length > 0)
+            {
+                throw new NotSupportedException("MapBasic expression not understood by the in-memory host: " + expression);
+            }
+
+            if (value is bool)
+            {
+                return (bool)value ? "T" : "F";
+            }
+
+            return Convert.ToString(value, value is double ? CultureInfo.InstalledUICulture : CultureInfo.InvariantCulture);
+        }
+
+        private object Parse(string text, ref int position)
+        {
+            Match match = Token.Match(text, position);
+            if (!match.Success)
+            {
+                throw new NotSupportedException("MapBasic expression not understood by the in-memory host: " + text);
+            }
+
+            position += match.Length;
+            if (match.Groups["number"].Success)
+            {
+                return int.Parse(match.Groups["number"].Value, CultureInfo.InvariantCulture);
+            }
+
+            if (match.Groups["text"].Success)
+            {
+                return match.Groups["text"].Value;
+            }
+
+            var args = new List<object>();
+            while (!TryTake(text, ref position, ')'))
+            {
+                if (args.Count > 0 && !TryTake(text, ref position, ','))
+                {
+                    throw new NotSupportedException("MapBasic expression not understood by the in-memory host: " + text);
+                }
+
+                args.Add(Parse(text, ref position));
+            }
+
+            return Call(match.Groups["name"].Value.ToLowerInvariant(), args);
+        }
+
+        private static bool TryTake(string text, ref int position, char expected)
+        {
+            while (position < text.Length && char.IsWhiteSpace(text[position]))
+            {
+                position++;
+            }
+
+            if (position < text.Length && text[position] == expected)
+            {
+                position++;
+                return true;
+            }
+
+            if (position >= text.Length)
+            {
+                throw new NotSupportedException("MapBasic expression not understood by the in-memory host: " + text);
+            }
+
+            return false;
+        }
+
+        private object Call(string function, List<object> args)
+        {
+            switch (function + "/" + args.Count)
+            {
+                case "frontwindow/0":
+                    return FrontWindow == null ? 0 : FrontWindow.WindowId;
+                case "numwindows/0":
+                    return _windows.Count;
+                case "windowid/1":
+                    return _windows[(int)args[0] - 1].WindowId;
+                case "windowinfo/2":
+                    return WindowInfo(GetWindow((int)args[0]), (int)args[1]);
+                case "mapperinfo/2":
+                    return Code((int)args[1], 9, GetWindow((int)args[0]).Layers.Count);
+                case "layerinfo/3":
+                    return LayerInfo(GetLayer(args), (int)args[2]);
+                case "layerlistinfo/3":
+                    return Code((int)args[2], 1, GetLayer(args).IsVisible ? 0 : 1);
+                case "numtables/0":
+                    return _tables.Count;
+                case "tableinfo/2":
+                    return TableInfo(args[0] is int ? _tables[(int)args[0] - 1] : GetTable((string)args[0]), (int)args[1]);
+                case "commandinfo/1":
+                    return (int)args[0] == 1 ? LastClick.X : Code((int)args[0], 2, LastClick.Y);
+                case "selectioninfo/1":
+                    return (int)args[0] == 1 ? SelectionTable?.Alias ?? string.Empty : Code((int)args[0], 3, SelectedObjects.Count);
+                default:
+                    throw new NotSupportedException("MapBasic function not known to the in-memory host: " + function);
+            }
+        }
+
+        private static object Code(int code, int expected, object value)
+        {
+            if (code != expected)
+            {
+                throw new NotSupportedException("MapBasic attribute code not known to the in-memory host: " + code);
+            }
+
+            return value;
+        }
+
+        private static object WindowInfo(HostWindow window, int code)
+        {
+            return code == 1 ? window.Name : Code(code, 3, (int)window.WindowType);
+        }
+
+        private HostLayer GetLayer(List<object> args)
+        {
+            List<HostLayer> layers = GetWindow((int)args[0]).Layers;
+            int layer = (int)args[1];
+            if (layer < 1 || layer > layers.Count)
+            {
+                throw new InvalidOperationException("Layer " + layer + " does not exist.");
+            }
+
+            return layers[layer - 1];
+        }
+
+        private static object LayerInfo(HostLayer layer, int code)
+        {
+            switch (code)
+            {
+                case 1:
+                    return layer.Table.Alias;
+                case 4:
+                    return layer.IsVisible;
+                default:
+                    return Code(code, 24, layer.IsThematic ? 3 : (int)layer.Table.Kind);
+            }
+        }
+
+        private static object TableInfo(HostTable table, int code)
+        {
+            switch (code)
+            {
+                case 1:
+                    return table.Alias;
+                case 2:
+                    return table.TabFile;
+                case 3:
+                    return (int)table.Kind;
+                case 4:
+                    return table.ImageFile;
+                default:
+                    return Code(code, 5, table.IsRasterHandlerUsed);
+            }
+        }
+    }
+}
