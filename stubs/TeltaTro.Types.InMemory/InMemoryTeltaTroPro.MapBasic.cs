@@ -17,10 +17,14 @@ namespace TeltaTro.Types.InMemory
         private static readonly Regex MenuCommand = new Regex(@"^\s*run\s+menu\s+command\s+(\d+)\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex SetWindow = new Regex(@"^\s*set\s+window\s+(\d+)\s+(front|hide)\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex Token = new Regex(@"\G\s*(?:(?<number>-?\d+)|""(?<text>[^""]*)""|(?<name>\w+)\s*\()");
+        private static readonly Regex OpenTableStatement = new Regex(@"^\s*open\s+table\s+""([^""]+)""(\s+interactive)?\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex MapFrom = new Regex(@"^\s*map\s+from\s+(\w+)\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex CommitSelection = new Regex(@"^\s*commit\s+table\s+selection\s+as\s+""([^""]+)""\s*$", RegexOptions.IgnoreCase);
 
         /// <summary>
-        /// Runs a statement: Run Menu Command n; Set Window w Front|Hide; Commit Table Selection As "file".
+        /// Runs a statement: Run Menu Command n; Set Window w Front|Hide; Commit Table Selection As "file";
+        /// Open Table "file" [Interactive] (a .tab as a vector table, an .asc as a grid, any other file as a raster);
+        /// Map From table.
         /// </summary>
         public void RunMapBasicCommand(string command, bool flag)
         {
@@ -44,6 +48,24 @@ namespace TeltaTro.Types.InMemory
                     SetWindowState(windowId, WindowDockState.Hidden);
                 }
 
+                return;
+            }
+
+            match = OpenTableStatement.Match(command);
+            if (match.Success)
+            {
+                string file = match.Groups[1].Value;
+                string extension = Path.GetExtension(file).ToLowerInvariant();
+                TableKind kind = extension == ".tab" ? TableKind.Vector : extension == ".asc" ? TableKind.Grid : TableKind.Raster;
+                OpenTable(Path.GetFileNameWithoutExtension(file), Path.ChangeExtension(file, ".tab"), kind,
+                    kind == TableKind.Vector ? null : file, kind != TableKind.Vector);
+                return;
+            }
+
+            match = MapFrom.Match(command);
+            if (match.Success)
+            {
+                OpenMapWindow(match.Groups[1].Value, match.Groups[1].Value);
                 return;
             }
 

@@ -11,7 +11,7 @@ using TeltaTro.RasterEngine.UI.Controls;
 using System.AddIn.Pipeline;
 using TeltaTro.RasterEngine.UI.Resources;
 using TeltaTro.RasterEngine.UI.Helpers;
-using TeltaTro.RasterEngine.OM.MiApplication;
+using static TeltaTro.RasterEngine.OM.MiApplication;
 
 namespace TeltaTro.RasterEngine.UI.Addin.Commands
 {

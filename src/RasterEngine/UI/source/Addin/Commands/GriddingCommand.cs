@@ -1,6 +1,6 @@
 using TeltaTro.RasterEngine.Common;
 using TeltaTro.RasterEngine.OM;
-using TeltaTro.RasterEngine.UI.Addin.Helper;
+using static TeltaTro.RasterEngine.UI.Addin.Helper;
 using TeltaTro.RasterEngine.UI.Controls;
 using TeltaTro.RasterEngine.UI.ViewModels;
 using TeltaTro.Types;

@@ -1,0 +1,5 @@
+// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
+namespace TeltaTro.RasterEngine.UI.ViewModels
+{
+    public enum ColorChangeOptions { None, ColorTableChange, ColorStretchChange, CustomizeTemplate }
+}
