@@ -22,7 +22,7 @@ using TeltaTro.RasterEngine.Common;
 using TeltaTro.RasterEngine.UI.Helpers;
 using TeltaTro.RasterEngine.UI.Preferences;
 using TeltaTro.RasterEngine.UI.ViewModels.LogicalTable;
-using TeltaTro.RasterEngine.OM.MiApplication;
+using static TeltaTro.RasterEngine.OM.MiApplication;
 
 namespace TeltaTro.RasterEngine.UI.Addin.Commands
 {

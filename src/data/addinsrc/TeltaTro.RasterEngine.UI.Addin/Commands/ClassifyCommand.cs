@@ -9,7 +9,7 @@ using TeltaTro.RasterEngine.OM;
 using TeltaTro.RasterEngine.UI.Resources;
 using System.AddIn.Pipeline;
 using TeltaTro.RasterEngine.UI.Helpers;
-using TeltaTro.RasterEngine.OM.MiApplication;
+using static TeltaTro.RasterEngine.OM.MiApplication;
 
 namespace TeltaTro.RasterEngine.UI.Addin.Commands
 {

@@ -1,0 +1,9 @@
+namespace TeltaTro.RasterEngine.UI.Controls.Analysis
+{
+    /// <summary>
+    /// The Line Inspection tool window.
+    /// </summary>
+    public class LineInspect : RasterUserControlBase
+    {
+    }
+}

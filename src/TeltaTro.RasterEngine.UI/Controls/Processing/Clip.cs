@@ -1,0 +1,9 @@
+namespace TeltaTro.RasterEngine.UI.Controls.Processing
+{
+    /// <summary>
+    /// The Clip tool window.
+    /// </summary>
+    public class Clip : RasterUserControlBase
+    {
+    }
+}

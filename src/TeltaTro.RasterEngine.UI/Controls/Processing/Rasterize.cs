@@ -1,0 +1,9 @@
+namespace TeltaTro.RasterEngine.UI.Controls.Processing
+{
+    /// <summary>
+    /// The Rasterize tool window.
+    /// </summary>
+    public class Rasterize : RasterUserControlBase
+    {
+    }
+}

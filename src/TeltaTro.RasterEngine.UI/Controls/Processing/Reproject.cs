@@ -1,0 +1,9 @@
+namespace TeltaTro.RasterEngine.UI.Controls.Processing
+{
+    /// <summary>
+    /// The Reproject tool window.
+    /// </summary>
+    public class Reproject : RasterUserControlBase
+    {
+    }
+}
