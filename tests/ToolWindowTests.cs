@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TeltaTro.RasterEngine.UI.Addin.Commands;
+using TeltaTro.RasterEngine.UI.Models;
+using TeltaTro.RasterEngine.UI.ViewModels;
+using TeltaTro.Types;
+using TeltaTro.Types.InMemory;
+using Xunit;
+
+namespace TeltaTro.RasterEngine.UI.Addin.Tests
+{
+    public class ToolWindowTests
+    {
+        [Fact]
+        public void RasterInformation_ListsEachRastersMetadataReadByTheEngine()
+        {
+            string grid = TestHost.WriteGrid(2, "1 2 -9999", "4 5 6");
+            string missing = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".asc");
+
+            // As InfoCommand asks: unreadable files left out, statistics read.
+            RasterMetadata raster = new RasterInformationVM(new[] { grid, missing }, false, true).Rasters.Single();
+            Assert.Equal(grid, raster.FileName);
+            Assert.Null(raster.Error);
+            Assert.Equal(new[] { 3, 2 }, new[] { raster.Columns, raster.Rows });
+            Assert.Equal(new double[] { 2, 0, 0, 6, 4 }, new[] { raster.CellSize, raster.XMin, raster.YMin, raster.XMax, raster.YMax });
+            Assert.Equal(-9999, raster.NoDataValue);
+            Assert.Equal(new double?[] { 1, 6 }, new[] { raster.Minimum, raster.Maximum });
+            Assert.Equal("Band 1", raster.Fields.Single().Bands.Single().Name);
+
+            List<RasterMetadata> all = new RasterInformationVM(new[] { grid, missing }, true, false).Rasters;
+            Assert.Null(all[0].Minimum);
+            Assert.Equal(missing, all[1].FileName);
+            Assert.NotNull(all[1].Error);
+        }
+
+        [Fact]
+        public void CalculatorLicence_IsRefusedByTheHost()
+        {
+            TestHost.Fresh();
+            Assert.False(ViewModelBase.IsFeatureLicensed());
+        }
+
+        [Fact]
+        public void DockingProperties_NameTheWindow_AndAddTheIconOnlyWhenGiven()
+        {
+            InMemoryTeltaTroPro host = TestHost.Fresh();
+            var command = new DockingCommand(host, (IRibbonGalleryItem)host.CreateControl(ControlType.GalleryItem, "Import", "Import"));
+
+            List<KeyValuePair<string, string>> properties = command.AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_IMPORT, 500, RasterAddInConstants.RASTERADDIN_WINDOWICON_IMPORT);
+            Assert.Equal(new[] { "Name", "DesiredWidthInDockedMode", "Icon" }, properties.Select(x => x.Key));
+            Assert.Equal(RasterAddInConstants.RASTERADDIN_WINDOWNAME_IMPORT, properties[0].Value);
+            Assert.Equal("500", properties[1].Value);
+            Assert.Equal(Helper.GetImagePathUri(RasterAddInConstants.RASTERADDIN_WINDOWICON_IMPORT).LocalPath, properties[2].Value);
+
+            // The calculator passes no icon and adds its own afterwards: no second Icon.
+            Assert.DoesNotContain("Icon", command.AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_CALCULATOR, 300, "").Select(x => x.Key));
+        }
+
+        // The add-in's commands override Execute, and Mono cannot set up their vtables (AddInCommandBase<T> has a member
+        // typed with a WPF UserControl); this command overrides nothing, so it loads here.
+        private class DockingCommand : AddInCommandBase<IRibbonGalleryItem>
+        {
+            public DockingCommand(ITeltaTroPro host, IRibbonGalleryItem item)
+                : base(null, host, item, OM.RasterAddInWindowType.Import)
+            {
+            }
+        }
+    }
+}
