@@ -45,7 +45,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
         public void DockingProperties_NameTheWindow_AndAddTheIconOnlyWhenGiven()
         {
             InMemoryTeltaTroPro host = TestHost.Fresh();
-            var command = new DockingCommand(host, (IRibbonGalleryItem)host.CreateControl(ControlType.GalleryItem, "Import", "Import"));
+            var command = new ImportCommand<IRibbonGalleryItem>(null, host, (IRibbonGalleryItem)host.CreateControl(ControlType.GalleryItem, "Import", "Import"));
 
             List<KeyValuePair<string, string>> properties = command.AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_IMPORT, 500, RasterAddInConstants.RASTERADDIN_WINDOWICON_IMPORT);
             Assert.Equal(new[] { "Name", "DesiredWidthInDockedMode", "Icon" }, properties.Select(x => x.Key));
@@ -55,16 +55,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
 
             // The calculator passes no icon and adds its own afterwards: no second Icon.
             Assert.DoesNotContain("Icon", command.AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_CALCULATOR, 300, "").Select(x => x.Key));
-        }
-
-        // The add-in's commands override Execute, and Mono cannot set up their vtables (AddInCommandBase<T> has a member
-        // typed with a WPF UserControl); this command overrides nothing, so it loads here.
-        private class DockingCommand : AddInCommandBase<IRibbonGalleryItem>
-        {
-            public DockingCommand(ITeltaTroPro host, IRibbonGalleryItem item)
-                : base(null, host, item, OM.RasterAddInWindowType.Import)
-            {
-            }
         }
     }
 }
