@@ -35,6 +35,33 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
         }
 
         [Fact]
+        public void TemporalRender_ShowsTheOpenRastersInTurnUntilStopped()
+        {
+            InMemoryTeltaTroPro host = TestHost.Fresh();
+            ITeltaTroControl label = host.StatusBar.Controls["TemporalEventTime"] ?? host.StatusBar.Controls.Add("TemporalEventTime", "", ControlType.Label);
+            ViewModelBase.RasterItems.Clear();
+            ViewModelBase.RasterItems.AddRange(new[] { new RasterItem("a.asc", "a", ""), new RasterItem("b.asc", "b", "") });
+            var viewModel = new TemporalRenderViewModel();
+            var shown = new HashSet<string>();
+
+            viewModel.StartAnimation(System.TimeSpan.FromMilliseconds(5));
+            for (int i = 0; i < 400 && shown.Count < 2; i++)
+            {
+                System.Threading.Thread.Sleep(5);
+                if (!string.IsNullOrEmpty(label.Caption))
+                {
+                    shown.Add(label.Caption);
+                }
+            }
+
+            viewModel.StopAnimation();
+            string last = label.Caption;
+            System.Threading.Thread.Sleep(50);
+            Assert.Equal(new[] { "a.asc", "b.asc" }, shown.OrderBy(x => x));
+            Assert.Equal(last, label.Caption);
+        }
+
+        [Fact]
         public void CalculatorLicence_IsRefusedByTheHost()
         {
             TestHost.Fresh();

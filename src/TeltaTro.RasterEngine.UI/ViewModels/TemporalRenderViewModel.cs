@@ -1,14 +1,20 @@
 using System;
 using System.Linq;
 using System.Threading;
+using System.Windows.Input;
+using TeltaTro.RasterEngine.OM;
+using TeltaTro.RasterEngine.UI.Common.Commands;
 
 namespace TeltaTro.RasterEngine.UI.ViewModels
 {
     /// <summary>
-    /// The view model of the Temporal Analysis window: animates the open rasters one after another.
+    /// The view model of the Temporal Analysis window: animates the open rasters one after another,
+    /// showing the current one in the host's "TemporalEventTime" status-bar label.
     /// </summary>
     public class TemporalRenderViewModel : ViewModelBase
     {
+        private static readonly TimeSpan FrameInterval = TimeSpan.FromSeconds(1);
+        private readonly object _sync = new object();
         private Timer _animation;
         private string[] _frames = new string[0];
         private int _frameIndex = -1;
@@ -24,15 +30,26 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         }
 
         /// <summary>
+        /// Starts the animation.
+        /// </summary>
+        public ICommand PlayCommand
+        {
+            get { return new RelayCommand(_ => StartAnimation(FrameInterval)); }
+        }
+
+        /// <summary>
         /// Shows the open rasters in turn, one each interval, until <see cref="StopAnimation"/>.
         /// </summary>
         public void StartAnimation(TimeSpan interval)
         {
-            StopAnimation();
-            _frames = RasterItems.Select(x => x.RasterItemFullName).ToArray();
-            if (_frames.Length > 0)
+            lock (_sync)
             {
-                _animation = new Timer(_ => ShowNextFrame(), null, TimeSpan.Zero, interval);
+                StopAnimation();
+                _frames = RasterItems.Select(x => x.RasterItemFullName).ToArray();
+                if (_frames.Length > 0)
+                {
+                    _animation = new Timer(_ => ShowNextFrame(), null, TimeSpan.Zero, interval);
+                }
             }
         }
 
@@ -41,14 +58,26 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         /// </summary>
         public void StopAnimation()
         {
-            Interlocked.Exchange(ref _animation, null)?.Dispose();
+            lock (_sync)
+            {
+                _animation?.Dispose();
+                _animation = null;
+            }
         }
 
         private void ShowNextFrame()
         {
-            string[] frames = _frames;
-            _frameIndex = (_frameIndex + 1) % frames.Length;
-            CurrentFrame = frames[_frameIndex];
+            lock (_sync)
+            {
+                if (_animation == null)
+                {
+                    return;
+                }
+
+                _frameIndex = (_frameIndex + 1) % _frames.Length;
+                CurrentFrame = _frames[_frameIndex];
+                MiApplication.MiApp.StatusBar.Controls["TemporalEventTime"].Caption = CurrentFrame;
+            }
         }
     }
 }
