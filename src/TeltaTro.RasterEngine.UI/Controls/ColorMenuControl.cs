@@ -1,7 +1,28 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
-using System.Windows.Controls;
+using TeltaTro.RasterEngine.UI.Resources;
 
 namespace TeltaTro.RasterEngine.UI.Controls
 {
-    public class ColorMenuControl : UserControl { public void ToggleColorPopup(bool flag) { } }
+    /// <summary>
+    /// The colour table menu: the active colour table, the colour tool and the help.
+    /// </summary>
+    public class ColorMenuControl : RibbonMenuControlBase
+    {
+        /// <summary>
+        /// Creates the menu.
+        /// </summary>
+        public ColorMenuControl()
+        {
+            AddLabel("ActiveColorTable.DisplayName");
+            AddButton(Strings.WindowCaption_Color, "AdvancedColorCommand");
+            AddButton(Strings.Button_Caption_Help, "HelpCommand");
+        }
+
+        /// <summary>
+        /// Opens or closes the menu; only closes it when <paramref name="close"/> is true.
+        /// </summary>
+        public void ToggleColorPopup(bool close)
+        {
+            TogglePopup(close);
+        }
+    }
 }

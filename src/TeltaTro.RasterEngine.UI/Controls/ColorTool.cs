@@ -1,5 +1,34 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
+using TeltaTro.RasterEngine.UI.ViewModels;
+
 namespace TeltaTro.RasterEngine.UI.Controls
 {
-    public class ColorTool : RasterUserControlBase { }
+    /// <summary>
+    /// The colour tool window; it shows the view model that replaces its own when the raster's render style changes.
+    /// </summary>
+    public class ColorTool : RasterUserControlBase
+    {
+        /// <summary>
+        /// Creates the window.
+        /// </summary>
+        public ColorTool()
+        {
+            DataContextChanged += (sender, e) =>
+            {
+                if (e.OldValue is ColorVMBase oldViewModel)
+                {
+                    oldViewModel.ViewModelChanged -= OnViewModelChanged;
+                }
+
+                if (e.NewValue is ColorVMBase newViewModel)
+                {
+                    newViewModel.ViewModelChanged += OnViewModelChanged;
+                }
+            };
+        }
+
+        private void OnViewModelChanged(object sender, ColorVMBase newViewModel)
+        {
+            DataContext = newViewModel;
+        }
+    }
 }

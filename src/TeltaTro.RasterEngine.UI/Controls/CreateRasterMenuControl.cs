@@ -1,7 +1,26 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
-using System.Windows.Controls;
+using TeltaTro.RasterEngine.UI.Resources;
 
 namespace TeltaTro.RasterEngine.UI.Controls
 {
-    public class CreateRasterMenuControl : UserControl { public void ToggleCreateRasterPopup() { } }
+    /// <summary>
+    /// The Create Raster menu: opens the gridding tool.
+    /// </summary>
+    public class CreateRasterMenuControl : RibbonMenuControlBase
+    {
+        /// <summary>
+        /// Creates the menu.
+        /// </summary>
+        public CreateRasterMenuControl()
+        {
+            AddButton(Strings.WindowCaption_Gridding, "CreateRasterCommand");
+        }
+
+        /// <summary>
+        /// Opens or closes the menu.
+        /// </summary>
+        public void ToggleCreateRasterPopup()
+        {
+            TogglePopup(false);
+        }
+    }
 }

@@ -1,5 +1,9 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
 namespace TeltaTro.RasterEngine.UI.Controls
 {
-    public class HillShade : RasterUserControlBase { }
+    /// <summary>
+    /// The hillshade tool window.
+    /// </summary>
+    public class HillShade : RasterUserControlBase
+    {
+    }
 }

@@ -1,7 +1,27 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
-using System.Windows.Controls;
+using TeltaTro.RasterEngine.UI.Resources;
 
 namespace TeltaTro.RasterEngine.UI.Controls
 {
-    public class HillShadeMenu : UserControl { public void ToggleHillShadePopup() { } }
+    /// <summary>
+    /// The hillshade menu: the hillshade tool and the help.
+    /// </summary>
+    public class HillShadeMenu : RibbonMenuControlBase
+    {
+        /// <summary>
+        /// Creates the menu.
+        /// </summary>
+        public HillShadeMenu()
+        {
+            AddButton(Strings.WindowCaption_Hillshade, "HillShadeCommand");
+            AddButton(Strings.Button_Caption_Help, "HelpCommand");
+        }
+
+        /// <summary>
+        /// Opens or closes the menu.
+        /// </summary>
+        public void ToggleHillShadePopup()
+        {
+            TogglePopup(false);
+        }
+    }
 }

@@ -1,5 +1,20 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
 namespace TeltaTro.RasterEngine.UI.ViewModels
 {
-    public enum ColorChangeOptions { None, ColorTableChange, ColorStretchChange, CustomizeTemplate }
+    /// <summary>
+    /// The colour settings a ribbon control is about to change.
+    /// </summary>
+    public enum ColorChangeOptions
+    {
+        /// <summary>None in particular (the colour tool).</summary>
+        None,
+
+        /// <summary>The colour table.</summary>
+        ColorTableChange,
+
+        /// <summary>The colour stretch.</summary>
+        ColorStretchChange,
+
+        /// <summary>The display template.</summary>
+        CustomizeTemplate
+    }
 }

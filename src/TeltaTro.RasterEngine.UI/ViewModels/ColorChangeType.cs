@@ -1,5 +1,14 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
 namespace TeltaTro.RasterEngine.UI.ViewModels
 {
-    public enum ColorChangeType { DisplayMode, PropertyChange }
+    /// <summary>
+    /// What changed in the render settings being saved.
+    /// </summary>
+    public enum ColorChangeType
+    {
+        /// <summary>The display mode (render style).</summary>
+        DisplayMode,
+
+        /// <summary>Another property (field, bands, underview).</summary>
+        PropertyChange
+    }
 }

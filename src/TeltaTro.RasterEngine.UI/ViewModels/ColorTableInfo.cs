@@ -1,5 +1,21 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
 namespace TeltaTro.RasterEngine.UI.ViewModels
 {
-    public class ColorTableInfo { public string DisplayName { get; set; } }
+    /// <summary>
+    /// A colour table of the render settings.
+    /// </summary>
+    public class ColorTableInfo
+    {
+        /// <summary>
+        /// Names the colour table.
+        /// </summary>
+        public ColorTableInfo(string displayName)
+        {
+            DisplayName = displayName;
+        }
+
+        /// <summary>
+        /// The name shown for the colour table.
+        /// </summary>
+        public string DisplayName { get; }
+    }
 }

@@ -1,5 +1,13 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
 namespace TeltaTro.RasterEngine.UI.ViewModels
 {
-    public class MultiInputFileUploadVm { public MultiFileGriddingInputViewHost MultiFileGriddingInputView { get; set; } }
+    /// <summary>
+    /// The multi-file input of the gridding tool.
+    /// </summary>
+    public class MultiInputFileUploadVm
+    {
+        /// <summary>
+        /// The view showing the input files; set by the view once it exists.
+        /// </summary>
+        public MultiFileGriddingInputViewHost MultiFileGriddingInputView { get; set; }
+    }
 }

@@ -1,7 +1,36 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
+using System.Collections.Generic;
 using TeltaTro.RasterEngine.Common;
 
 namespace TeltaTro.RasterEngine.UI.ViewModels
 {
-    public class RasterFieldInfo { public RasterFieldType Type { get; set; } public string Name { get; set; } }
+    /// <summary>
+    /// A field of the active raster, with its bands.
+    /// </summary>
+    public class RasterFieldInfo
+    {
+        /// <summary>
+        /// Names the field, its type and its bands.
+        /// </summary>
+        public RasterFieldInfo(string name, RasterFieldType type, IList<RasterBandInfo> bands)
+        {
+            Name = name;
+            Type = type;
+            Bands = bands;
+        }
+
+        /// <summary>
+        /// The name of the field.
+        /// </summary>
+        public string Name { get; }
+
+        /// <summary>
+        /// The type of the field.
+        /// </summary>
+        public RasterFieldType Type { get; }
+
+        /// <summary>
+        /// The bands of the field.
+        /// </summary>
+        public IList<RasterBandInfo> Bands { get; }
+    }
 }

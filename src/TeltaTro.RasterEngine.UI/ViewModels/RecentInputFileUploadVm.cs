@@ -1,5 +1,19 @@
-// SKELETON (compile only): the behaviour comes with issue 4; replace this whole file.
 namespace TeltaTro.RasterEngine.UI.ViewModels
 {
-    public class RecentInputFileUploadVm { public string EditableText { get; set; } }
+    /// <summary>
+    /// The input file box of a tool: the text of the chosen file.
+    /// </summary>
+    public class RecentInputFileUploadVm : ViewModelBase
+    {
+        private string _editableText;
+
+        /// <summary>
+        /// The file name shown and edited in the box.
+        /// </summary>
+        public string EditableText
+        {
+            get { return _editableText; }
+            set { SetProperty(ref _editableText, value); }
+        }
+    }
 }
