@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Windows;
 
 namespace TeltaTro.RasterEngine.OM
 {
@@ -88,6 +91,26 @@ namespace TeltaTro.RasterEngine.OM
             }
 
             return tables;
+        }
+
+        /// <summary>
+        /// The nodes of the line the user drew with the last drawing map tool.
+        /// </summary>
+        public static List<Point> InteractiveCrossSectionPolyLinePoints()
+        {
+            return GetObjectPoints(0);
+        }
+
+        /// <summary>
+        /// The nodes of the n-th selected object (0: the line drawn with the last drawing map tool).
+        /// </summary>
+        public static List<Point> GetObjectPoints(int objectNumber)
+        {
+            int count = int.Parse(EvalMapBasicCommand(string.Format("ObjectInfo({0}, 20)", objectNumber)));
+            return Enumerable.Range(1, count).Select(k => new Point(
+                double.Parse(EvalMapBasicCommand(string.Format("ObjectNodeX({0}, 1, {1})", objectNumber, k)), NumberStyles.Any, CultureInfo.InstalledUICulture),
+                double.Parse(EvalMapBasicCommand(string.Format("ObjectNodeY({0}, 1, {1})", objectNumber, k)), NumberStyles.Any, CultureInfo.InstalledUICulture)))
+                .ToList();
         }
 
         /// <summary>

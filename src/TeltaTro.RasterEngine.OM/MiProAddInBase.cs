@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using TeltaTro.Types;
 
@@ -11,6 +15,19 @@ namespace TeltaTro.RasterEngine.OM
     public abstract class MiProAddInBase : IAddIn
     {
         private static readonly List<MiWindow> AddInWindows = new List<MiWindow>();
+        private readonly Dictionary<int, MiObjSelChangeEventArgs> _announced = new Dictionary<int, MiObjSelChangeEventArgs>();
+        private string _selectionTable;
+        private bool _objSelChangeEnabled;
+
+        /// <summary>
+        /// Raised for each object that is selected, or that left the selection (type 0), while enabled.
+        /// </summary>
+        public event EventHandler<MiObjSelChangeEventArgs> MiObjSelChange;
+
+        /// <summary>
+        /// The row ids of the announced selected objects with their object index.
+        /// </summary>
+        public Dictionary<int, int> ObjectIdDict { get; } = new Dictionary<int, int>();
 
         /// <summary>
         /// The tool windows the add-in docked, by kind.
@@ -97,6 +114,106 @@ namespace TeltaTro.RasterEngine.OM
         public void AddToAddinWindowList(MiWindow window)
         {
             AddInWindows.Add(window);
+        }
+
+        /// <summary>
+        /// Turns the announcing of selection changes (<see cref="MiObjSelChange"/>) on or off.
+        /// </summary>
+        public void EnableObjSelChangeHandler(bool enable)
+        {
+            _objSelChangeEnabled = enable;
+        }
+
+        /// <summary>
+        /// MapBasic handler the host calls when its selection changes: announces the selection.
+        /// </summary>
+        public void SelChangedHandler()
+        {
+            AnnounceSelection();
+        }
+
+        /// <summary>
+        /// MapBasic subroutine: announces the selected objects again (e.g. after the layers changed).
+        /// </summary>
+        public void UpdateSelectedObjs()
+        {
+            AnnounceSelection();
+        }
+
+        /// <summary>
+        /// Shows the marker point in the front map's cosmetic layer, or removes it (null).
+        /// </summary>
+        public void ShowMarkerOnMap(MiPoint point)
+        {
+            MiMapBasicUtility.ExecuteMapBasicCommand("Delete From Cosmetic" + MiMapBasicUtility.GetFrontWindowId);
+            if (point != null)
+            {
+                MiMapBasicUtility.ExecuteMapBasicCommand(string.Format(CultureInfo.InvariantCulture, "Create Point ({0}, {1})", point.X, point.Y));
+            }
+        }
+
+        /// <summary>
+        /// Sets the symbol the marker is drawn with.
+        /// </summary>
+        public void ChangeSymbolStyle(int symbolCode, int size, byte r, byte g, byte b)
+        {
+            MiMapBasicUtility.ExecuteMapBasicCommand(string.Format("Set Style Symbol MakeSymbol({0}, {1}, {2})", symbolCode, (r << 16) + (g << 8) + b, size));
+        }
+
+        // Objects that left the selection are announced with type 0, then each selected object: Add when new,
+        // Chg when announced before; ObjectSelection when the line-of-sight window is the only profile window.
+        private void AnnounceSelection()
+        {
+            if (!_objSelChangeEnabled)
+            {
+                return;
+            }
+
+            string table = MiMapBasicUtility.EvalMapBasicCommand("SelectionInfo(1)");
+            int count = int.Parse(MiMapBasicUtility.EvalMapBasicCommand("SelectionInfo(3)"));
+            var ids = Enumerable.Range(1, count).Select(n => int.Parse(MiMapBasicUtility.EvalMapBasicCommand(string.Format("RowID({0})", n)))).ToList();
+            foreach (int id in _announced.Keys.Where(x => table != _selectionTable || !ids.Contains(x)).ToList())
+            {
+                MiObjSelChangeEventArgs left = _announced[id];
+                _announced.Remove(id);
+                ObjectIdDict.Remove(id);
+                MiObjSelChange?.Invoke(this, new MiObjSelChangeEventArgs
+                {
+                    SelectedObjInfo = left.SelectedObjInfo,
+                    Points = left.Points,
+                    VisibleRasterLayers = left.VisibleRasterLayers,
+                    SelectedObjIndex = left.SelectedObjIndex,
+                    ObjectType = left.ObjectType
+                });
+            }
+
+            _selectionTable = table;
+            List<string> layers = new MiMapBasicUtility().GetCurrentVisibleGridLayers(true, false) ?? new List<string>();
+            bool lineOfSight = AddInWindows.Any(x => x.AddInWindowType == RasterAddInWindowType.LineOfSight) &&
+                               AddInWindows.All(x => x.AddInWindowType != RasterAddInWindowType.CrossSection);
+            for (int n = 1; n <= count; n++)
+            {
+                bool known = ObjectIdDict.TryGetValue(ids[n - 1], out int index);
+                if (!known)
+                {
+                    index = ObjectIdDict.Count == 0 ? 0 : ObjectIdDict.Values.Max() + 1;
+                    ObjectIdDict[ids[n - 1]] = index;
+                }
+
+                List<Point> points = MiMapBasicUtility.GetObjectPoints(n);
+                var args = new MiObjSelChangeEventArgs
+                {
+                    SelectionType = lineOfSight ? TableActionType.ObjectSelection : known ? TableActionType.Chg : TableActionType.Add,
+                    SelectedObjInfo = table + " " + ids[n - 1],
+                    Points = points,
+                    VisibleRasterLayers = layers,
+                    SelectedObjIndex = index,
+                    ObjectType = (MapBasicEnums.OBJ_INFO_TYPE)int.Parse(MiMapBasicUtility.EvalMapBasicCommand(string.Format("ObjectInfo({0}, 1)", n))),
+                    IsObjSelectionInvalid = points.Count < 2
+                };
+                _announced[ids[n - 1]] = args;
+                MiObjSelChange?.Invoke(this, args);
+            }
         }
 
         private static class UserControls

@@ -11,6 +11,8 @@ namespace TeltaTro.RasterEngine.UI.Preferences { }
 namespace TeltaTro.RasterEngine.UI.Facades { }
 namespace TeltaTro.RasterEngine.UI.ViewModels.InputOutput { }
 namespace TeltaTro.RasterEngine.UI.ViewModels.LogicalTable { }
+namespace TeltaTro.RasterEngine.UI.ViewModels.Analysis { }
+namespace TeltaTro.RasterEngine.UI.ViewModels.Processing { }
 namespace TeltaTro.RasterEngine.OM.ApplicationServices.Events { }
 namespace TeltaTro.RasterEngine.OM.Events.Args { }
 namespace TeltaTro.RasterEngine.OM.MiWindows { }

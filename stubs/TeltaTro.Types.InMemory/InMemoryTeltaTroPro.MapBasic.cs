@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows;
 
 namespace TeltaTro.Types.InMemory
 {
@@ -20,11 +21,15 @@ namespace TeltaTro.Types.InMemory
         private static readonly Regex OpenTableStatement = new Regex(@"^\s*open\s+table\s+""([^""]+)""(\s+interactive)?\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex MapFrom = new Regex(@"^\s*map\s+from\s+(\w+)\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex CommitSelection = new Regex(@"^\s*commit\s+table\s+selection\s+as\s+""([^""]+)""\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex SymbolStyle = new Regex(@"^\s*set\s+style\s+symbol\s+makesymbol\s*\(\s*(\d+)\s*,\s*(\d+)\s*,\s*(\d+)\s*\)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex CreatePoint = new Regex(@"^\s*create\s+point\s*\(\s*([^,\s]+)\s*,\s*([^)\s]+)\s*\)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex DeleteCosmetic = new Regex(@"^\s*delete\s+from\s+cosmetic\d+\s*$", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// Runs a statement: Run Menu Command n; Set Window w Front|Hide; Commit Table Selection As "file";
         /// Open Table "file" [Interactive] (a .tab as a vector table, an .asc as a grid, any other file as a raster);
-        /// Map From table.
+        /// Map From table; Set Style Symbol MakeSymbol(code, rgb, size); Create Point (x, y) (the one marker point);
+        /// Delete From CosmeticN (removes it).
         /// </summary>
         public void RunMapBasicCommand(string command, bool flag)
         {
@@ -78,6 +83,28 @@ namespace TeltaTro.Types.InMemory
                 return;
             }
 
+            match = SymbolStyle.Match(command);
+            if (match.Success)
+            {
+                int[] values = Enumerable.Range(1, 3).Select(i => int.Parse(match.Groups[i].Value, CultureInfo.InvariantCulture)).ToArray();
+                Symbol = (values[0], values[1], values[2]);
+                return;
+            }
+
+            match = CreatePoint.Match(command);
+            if (match.Success)
+            {
+                Marker = new Point(double.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture),
+                    double.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture));
+                return;
+            }
+
+            if (DeleteCosmetic.IsMatch(command))
+            {
+                Marker = null;
+                return;
+            }
+
             throw new NotSupportedException("MapBasic statement not understood by the in-memory host: " + command);
         }
 
@@ -86,7 +113,9 @@ namespace TeltaTro.Types.InMemory
         /// FrontWindow(), NumWindows(), WindowID(i), WindowInfo(w, 1 name | 3 type), MapperInfo(w, 9 layer count),
         /// LayerInfo(w, l, 1 table | 4 displayed | 24 class: 0 vector, 2 grid, 3 thematic, 4 raster),
         /// LayerListInfo(w, l, 1 hidden), NumTables(), TableInfo(t, 1 alias | 2 tab file | 3 kind | 4 image file | 5 raster handler),
-        /// CommandInfo(1 x | 2 y of the last click), SelectionInfo(1 table | 3 count).
+        /// CommandInfo(1 x | 2 y of the last click), SelectionInfo(1 table | 3 count); for object n (the n-th selected
+        /// object, 0 the line drawn with the last drawing tool): ObjectInfo(n, 1 type | 20 node count),
+        /// ObjectNodeX(n, 1, k), ObjectNodeY(n, 1, k) (node k) and RowID(n).
         /// </summary>
         public string EvalMapBasicCommand(string expression)
         {
@@ -185,6 +214,14 @@ namespace TeltaTro.Types.InMemory
                     return (int)args[0] == 1 ? LastClick.X : Code((int)args[0], 2, LastClick.Y);
                 case "selectioninfo/1":
                     return (int)args[0] == 1 ? SelectionTable?.Alias ?? string.Empty : Code((int)args[0], 3, SelectedObjects.Count);
+                case "objectinfo/2":
+                    return (int)args[1] == 1 ? (int)GetObject(args).Type : Code((int)args[1], 20, GetObject(args).Points.Count);
+                case "objectnodex/3":
+                    return GetObject(args).Points[(int)args[2] - 1].X;
+                case "objectnodey/3":
+                    return GetObject(args).Points[(int)args[2] - 1].Y;
+                case "rowid/1":
+                    return GetObject(args).Id;
                 default:
                     throw new NotSupportedException("MapBasic function not known to the in-memory host: " + function);
             }
@@ -198,6 +235,22 @@ namespace TeltaTro.Types.InMemory
             }
 
             return value;
+        }
+
+        private HostObject GetObject(List<object> args)
+        {
+            int number = (int)args[0];
+            if (number == 0)
+            {
+                return new HostObject(0, HostObjectType.Line, DrawnLine);
+            }
+
+            if (number < 1 || number > SelectedObjects.Count)
+            {
+                throw new InvalidOperationException("Selected object " + number + " does not exist.");
+            }
+
+            return SelectedObjects[number - 1];
         }
 
         private static object WindowInfo(HostWindow window, int code)

@@ -20,7 +20,7 @@ namespace TeltaTro.Types.InMemory
         private readonly HostControlGroup _optionsTab;
         private readonly List<HostTable> _tables = new List<HostTable>();
         private readonly List<HostWindow> _windows = new List<HostWindow>();
-        private readonly List<IAddIn> _addIns = new List<IAddIn>();
+        private readonly Dictionary<IAddIn, MapBasicApplication> _addIns = new Dictionary<IAddIn, MapBasicApplication>();
         private IDockingManager _dockingManager;
         private int _lastWindowId = 100;
         private int _lastToolButtonId = 1000;
@@ -151,6 +151,16 @@ namespace TeltaTro.Types.InMemory
         /// </summary>
         public List<HostObject> SelectedObjects { get; } = new List<HostObject>();
 
+        /// <summary>
+        /// The point an add-in drew into the cosmetic layer (Create Point), or null.
+        /// </summary>
+        public Point? Marker { get; private set; }
+
+        /// <summary>
+        /// The symbol style (Set Style Symbol MakeSymbol): symbol code, RGB colour and size.
+        /// </summary>
+        public (int Code, int Color, int Size) Symbol { get; private set; }
+
         /// <inheritdoc />
         public event EventHandler<IWindowInfo> FrontWindowChanged;
 
@@ -183,8 +193,9 @@ namespace TeltaTro.Types.InMemory
         /// </summary>
         public void LoadAddIn(IAddIn addIn)
         {
-            _addIns.Add(addIn);
-            addIn.Initialize(this, new MapBasicApplication(addIn));
+            var application = new MapBasicApplication(addIn);
+            _addIns.Add(addIn, application);
+            addIn.Initialize(this, application);
         }
 
         /// <summary>
@@ -364,13 +375,18 @@ namespace TeltaTro.Types.InMemory
         }
 
         /// <summary>
-        /// Selects objects of a vector table.
+        /// Selects objects of a vector table (none: empty selection) and calls the SelChangedHandler of each
+        /// add-in's MapBasic application that has one.
         /// </summary>
         public void SelectObjects(string alias, params int[] objectIds)
         {
             SelectionTable = GetTable(alias);
             SelectedObjects.Clear();
             SelectedObjects.AddRange(SelectionTable.Objects.Where(x => objectIds.Contains(x.Id)));
+            foreach (MapBasicApplication application in _addIns.Values.ToList())
+            {
+                application.CallHandler("SelChangedHandler");
+            }
         }
 
         /// <summary>

@@ -26,14 +26,27 @@ namespace TeltaTro.Types.InMemory
         /// </summary>
         public void CallMapBasicSubroutine(string subroutineName, params string[] args)
         {
-            MethodInfo method = _addIn.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                .FirstOrDefault(m => m.Name == subroutineName && m.GetParameters().Length == args.Length);
+            MethodInfo method = Find(subroutineName, args.Length);
             if (method == null)
             {
                 throw new MissingMethodException(_addIn.GetType().Name, subroutineName);
             }
 
             method.Invoke(_addIn, args.Cast<object>().ToArray());
+        }
+
+        /// <summary>
+        /// Calls a handler the host calls on its happenings (such as SelChangedHandler), if the application has it.
+        /// </summary>
+        public void CallHandler(string handlerName)
+        {
+            Find(handlerName, 0)?.Invoke(_addIn, new object[0]);
+        }
+
+        private MethodInfo Find(string name, int argumentCount)
+        {
+            return _addIn.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == argumentCount);
         }
     }
 }

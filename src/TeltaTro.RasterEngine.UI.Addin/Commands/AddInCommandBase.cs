@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows.Controls;
 using System.Windows.Input;
 using TeltaTro.RasterEngine.OM;
 using TeltaTro.RasterEngine.UI.Resources;
@@ -16,7 +15,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
     /// commands what they share (the host, the add-in's windows, the open files, docking, logging).
     /// </summary>
     /// <typeparam name="T">The kind of ribbon control the command runs from.</typeparam>
-    public abstract class AddInCommandBase<T> : ICommand where T : ICommandControl
+    public abstract class AddInCommandBase<T> : AddInCommandBaseCore, ICommand where T : ICommandControl
     {
         /// <summary>
         /// Creates the command and, when a control is given, makes it the control's command.
@@ -40,14 +39,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
         {
             add { }
             remove { }
-        }
-
-        /// <summary>
-        /// The tool windows the add-in docked, by kind.
-        /// </summary>
-        public static IDictionary<RasterAddInWindowType, UserControl> RasterUserControlList
-        {
-            get { return MiProAddInBase.RasterUserControlList; }
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ using System.AddIn.Pipeline;
 using System.Globalization;
 using System.Windows;
 using TeltaTro.RasterEngine.UI.Helpers;
-using TeltaTro.RasterEngine.OM.MiApplication;
+using static TeltaTro.RasterEngine.OM.MiApplication;
 
 namespace TeltaTro.RasterEngine.UI.Addin.Commands
 {
