@@ -10,7 +10,7 @@ namespace TeltaTro.RasterEngine.OM
 {
     /// <summary>
     /// The add-in as the host loads it: keeps the host and the add-in's MapBasic application, starts and stops
-    /// the add-in, and keeps the tool windows it docked.
+    /// the add-in, keeps the tool windows it docked, and announces the host's selection to the profile tools.
     /// </summary>
     public abstract class MiProAddInBase : IAddIn
     {
