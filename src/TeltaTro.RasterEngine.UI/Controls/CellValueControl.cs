@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Data;
+using TeltaTro.RasterEngine.UI.Resources;
 
 namespace TeltaTro.RasterEngine.UI.Controls
 {
@@ -20,12 +21,12 @@ namespace TeltaTro.RasterEngine.UI.Controls
                 Bindings = { new Binding("MapCoordinateX"), new Binding("MapCoordinateY") }
             });
             var values = new DataGrid { AutoGenerateColumns = false, IsReadOnly = true };
-            values.Columns.Add(new DataGridTextColumn { Header = "Raster", Binding = new Binding("Key") });
-            values.Columns.Add(new DataGridTextColumn { Header = "Value", Binding = new Binding("Value") });
+            values.Columns.Add(new DataGridTextColumn { Header = Strings.Column_Raster, Binding = new Binding("Key") });
+            values.Columns.Add(new DataGridTextColumn { Header = Strings.Column_Value, Binding = new Binding("Value") });
             values.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("CellValues"));
-            var track = new CheckBox { Content = "Track cursor" };
+            var track = new CheckBox { Content = Strings.CellValue_TrackCursor };
             track.SetBinding(CheckBox.IsCheckedProperty, new Binding("TrackCursor"));
-            var statusBarMode = new Button { Content = "Status bar mode" };
+            var statusBarMode = new Button { Content = Strings.CellValue_StatusBarMode };
             statusBarMode.SetBinding(Button.CommandProperty, new Binding("SwitchToStatusBarModeCommand"));
             foreach (Control child in new Control[] { track, statusBarMode, values })
             {

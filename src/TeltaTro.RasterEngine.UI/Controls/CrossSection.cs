@@ -4,6 +4,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using TeltaTro.RasterEngine.Common.Events;
 using TeltaTro.RasterEngine.UI.ViewModels;
+using TeltaTro.RasterEngine.UI.Resources;
 
 namespace TeltaTro.RasterEngine.UI.Controls
 {
@@ -18,7 +19,7 @@ namespace TeltaTro.RasterEngine.UI.Controls
         /// </summary>
         public CrossSection()
         {
-            var lockProfile = new ToggleButton { Content = "Lock profile", Margin = new Thickness(5) };
+            var lockProfile = new ToggleButton { Content = Strings.CrossSection_LockProfile, Margin = new Thickness(5) };
             lockProfile.SetBinding(ToggleButton.IsCheckedProperty, new Binding("IsProfileLocked"));
             lockProfile.SetBinding(VisibilityProperty, new Binding("DisplayLockProfileButton") { Converter = new BooleanToVisibilityConverter() });
             var series = new ListBox { DisplayMemberPath = "LayerName", Margin = new Thickness(5) };
@@ -27,8 +28,8 @@ namespace TeltaTro.RasterEngine.UI.Controls
             var destination = new TextBlock { Margin = new Thickness(5) };
             destination.SetBinding(TextBlock.TextProperty, new Binding("SelectedSeries.IsDestinationVisible") { StringFormat = "Destination visible: {0}" });
             var samples = new DataGrid { AutoGenerateColumns = false, IsReadOnly = true, MaxHeight = 300, Margin = new Thickness(5) };
-            samples.Columns.Add(new DataGridTextColumn { Header = "Distance", Binding = new Binding("Distance") });
-            samples.Columns.Add(new DataGridTextColumn { Header = "Value", Binding = new Binding("Value") });
+            samples.Columns.Add(new DataGridTextColumn { Header = Strings.Column_Distance, Binding = new Binding("Distance") });
+            samples.Columns.Add(new DataGridTextColumn { Header = Strings.Column_Value, Binding = new Binding("Value") });
             samples.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("SelectedSeries.Samples"));
             samples.SetBinding(Selector.SelectedItemProperty, new Binding("SelectedSample") { Mode = BindingMode.TwoWay });
             Body.Children.Add(lockProfile);

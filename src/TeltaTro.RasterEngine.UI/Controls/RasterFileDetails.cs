@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using TeltaTro.RasterEngine.UI.ViewModels;
+using TeltaTro.RasterEngine.UI.Resources;
 
 namespace TeltaTro.RasterEngine.UI.Controls
 {
@@ -26,15 +27,15 @@ namespace TeltaTro.RasterEngine.UI.Controls
             DependencyProperty.Register("Items", typeof(IEnumerable), typeof(RasterFileDetails));
 
         private readonly DataGrid _grid = new DataGrid { AutoGenerateColumns = false, CanUserAddRows = false, SelectionMode = DataGridSelectionMode.Single, MaxHeight = 300 };
-        private readonly DataGridTextColumn _targetColumn = new DataGridTextColumn { Header = "New name", Visibility = Visibility.Collapsed, IsReadOnly = true };
+        private readonly DataGridTextColumn _targetColumn = new DataGridTextColumn { Header = Strings.Column_NewName, Visibility = Visibility.Collapsed, IsReadOnly = true };
 
         /// <summary>
         /// Builds the content.
         /// </summary>
         public RasterFileDetails()
         {
-            _grid.Columns.Add(new DataGridTextColumn { Header = "Name", Binding = new Binding("FileName"), IsReadOnly = true });
-            _grid.Columns.Add(new DataGridTextColumn { Header = "Folder", Binding = new Binding("Folder"), IsReadOnly = true });
+            _grid.Columns.Add(new DataGridTextColumn { Header = Strings.Column_Name, Binding = new Binding("FileName"), IsReadOnly = true });
+            _grid.Columns.Add(new DataGridTextColumn { Header = Strings.Column_Folder, Binding = new Binding("Folder"), IsReadOnly = true });
             _targetColumn.Binding = new Binding("TargetName") { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged };
             _grid.Columns.Add(_targetColumn);
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("FileDetails"));
@@ -46,7 +47,7 @@ namespace TeltaTro.RasterEngine.UI.Controls
             var saveAs = new TextBox { Margin = new Thickness(0, 5, 0, 0) };
             saveAs.SetBinding(TextBox.TextProperty, new Binding("TargetFileName") { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
             var saveAsPanel = new DockPanel { Visibility = Visibility.Collapsed };
-            saveAsPanel.Children.Add(new TextBlock { Text = "Save as: ", Margin = new Thickness(0, 5, 5, 0) });
+            saveAsPanel.Children.Add(new TextBlock { Text = Strings.Dialog_SaveAs, Margin = new Thickness(0, 5, 5, 0) });
             saveAsPanel.Children.Add(saveAs);
             DataContextChanged += (sender, e) => saveAsPanel.Visibility = e.NewValue is CopyRasterViewModel ? Visibility.Visible : Visibility.Collapsed;
             var layout = new StackPanel();

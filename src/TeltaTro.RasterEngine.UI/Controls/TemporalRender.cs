@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Data;
+using TeltaTro.RasterEngine.UI.Resources;
 
 namespace TeltaTro.RasterEngine.UI.Controls
 {
@@ -13,7 +14,7 @@ namespace TeltaTro.RasterEngine.UI.Controls
         /// </summary>
         public TemporalRender()
         {
-            var play = new Button { Content = "Play" };
+            var play = new Button { Content = Strings.TemporalRender_Play };
             play.SetBinding(Button.CommandProperty, new Binding("PlayCommand"));
             Body.Children.Add(play);
         }
