@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Input;
 using System.Xml.Linq;
 using TeltaTro.RasterEngine.Common;
+using TeltaTro.RasterEngine.IO;
 using TeltaTro.RasterEngine.OM;
 using TeltaTro.RasterEngine.UI.Addin.Commands;
 using TeltaTro.RasterEngine.UI.Resources;
@@ -52,7 +53,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
 
             viewModel.SetActiveRenderSettings(grid, true);
 
-            RasterFieldInfo field = Assert.Single(viewModel.FieldItemSource);
+            RasterField field = Assert.Single(viewModel.FieldItemSource);
             Assert.Equal(RasterFieldType.Continuous, field.Type);
             Assert.Same(field, viewModel.SelectedFieldInfo);
             Assert.Equal(new[] { "Band 1" }, viewModel.BandItemSource.Select(b => b.Name));

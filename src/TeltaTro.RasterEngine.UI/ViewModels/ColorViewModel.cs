@@ -90,22 +90,22 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         /// <summary>
         /// The active raster's fields; null without a raster.
         /// </summary>
-        public ObservableCollection<RasterFieldInfo> FieldItemSource { get; private set; }
+        public ObservableCollection<RasterField> FieldItemSource { get; private set; }
 
         /// <summary>
         /// The selected field.
         /// </summary>
-        public RasterFieldInfo SelectedFieldInfo { get; private set; }
+        public RasterField SelectedFieldInfo { get; private set; }
 
         /// <summary>
         /// The bands of the selected field.
         /// </summary>
-        public ObservableCollection<RasterBandInfo> BandItemSource { get; private set; }
+        public ObservableCollection<RasterBand> BandItemSource { get; private set; }
 
         /// <summary>
         /// The band shown in pseudocolour or classified display.
         /// </summary>
-        public RasterBandInfo SelectedPseudoBandInfo { get; private set; }
+        public RasterBand SelectedPseudoBandInfo { get; private set; }
 
         /// <summary>
         /// The bands shown in RGB display.
@@ -162,8 +162,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
             IsRasterHandlerUsed = isRasterHandlerUsed;
             _settings = ReadRenderSettings(fileName);
             Raster raster = OpenRaster(fileName);
-            FieldItemSource = raster == null ? null : new ObservableCollection<RasterFieldInfo>(raster.Fields.Select(f =>
-                new RasterFieldInfo(f.Name, f.Type, f.Bands.Select(b => new RasterBandInfo(b.Name, b.BandType)).ToList())));
+            FieldItemSource = raster == null ? null : new ObservableCollection<RasterField>(raster.Fields);
             ActiveColorTable = raster == null ? null : new ColorTableInfo(Saved(ColorTableKey) ?? DefaultColorTable);
             _selectedUnderviewMethod = int.Parse(Saved(UnderviewKey) ?? "0");
             OnPropertyChanged(nameof(IsRasterHandlerUsed));
@@ -210,7 +209,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
                 return;
             }
 
-            RasterBandInfo[] rgb = { RgbBandMappingVm.RedBandInfo, RgbBandMappingVm.GreenBandInfo, RgbBandMappingVm.BlueBandInfo };
+            RasterBand[] rgb = { RgbBandMappingVm.RedBandInfo, RgbBandMappingVm.GreenBandInfo, RgbBandMappingVm.BlueBandInfo };
             _settings = new Dictionary<string, string>
             {
                 { StyleKey, SelectedRenderStyleType.ToString() },
@@ -235,11 +234,11 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
 
         private void SelectField(int index)
         {
-            RasterFieldInfo field = FieldItemSource[index];
+            RasterField field = FieldItemSource[index];
             bool isSavedField = field.Name == Saved(FieldKey);
             SelectedFieldInfo = field;
             OnPropertyChanged(nameof(SelectedFieldInfo));
-            BandItemSource = new ObservableCollection<RasterBandInfo>(field.Bands);
+            BandItemSource = new ObservableCollection<RasterBand>(field.Bands);
             RgbBandMappingVm.SetBands(BandItemSource, Saved(RgbKeys[0]), Saved(RgbKeys[1]), Saved(RgbKeys[2]));
             _selectedRenderStyleType = isSavedField && Saved(StyleKey) != null
                 ? (RenderStyleType)Enum.Parse(typeof(RenderStyleType), Saved(StyleKey))
@@ -250,7 +249,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
                 ?? (BandItemSource.Contains(SelectedPseudoBandInfo) ? SelectedPseudoBandInfo : BandItemSource.FirstOrDefault()));
         }
 
-        private void SelectPseudoBand(RasterBandInfo band)
+        private void SelectPseudoBand(RasterBand band)
         {
             if (band != null)
             {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TeltaTro.RasterEngine.IO;
 
 namespace TeltaTro.RasterEngine.UI.ViewModels
 {
@@ -8,15 +9,15 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
     /// </summary>
     public class RgbBandMappingViewModel : ViewModelBase
     {
-        private IList<RasterBandInfo> _bandItemSource;
-        private RasterBandInfo _redBandInfo;
-        private RasterBandInfo _greenBandInfo;
-        private RasterBandInfo _blueBandInfo;
+        private IList<RasterBand> _bandItemSource;
+        private RasterBand _redBandInfo;
+        private RasterBand _greenBandInfo;
+        private RasterBand _blueBandInfo;
 
         /// <summary>
         /// The bands to choose from.
         /// </summary>
-        public IList<RasterBandInfo> BandItemSource
+        public IList<RasterBand> BandItemSource
         {
             get { return _bandItemSource; }
             private set { SetProperty(ref _bandItemSource, value); }
@@ -25,7 +26,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         /// <summary>
         /// The band shown in red.
         /// </summary>
-        public RasterBandInfo RedBandInfo
+        public RasterBand RedBandInfo
         {
             get { return _redBandInfo; }
             set { SetProperty(ref _redBandInfo, value); }
@@ -34,7 +35,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         /// <summary>
         /// The band shown in green.
         /// </summary>
-        public RasterBandInfo GreenBandInfo
+        public RasterBand GreenBandInfo
         {
             get { return _greenBandInfo; }
             set { SetProperty(ref _greenBandInfo, value); }
@@ -43,7 +44,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         /// <summary>
         /// The band shown in blue.
         /// </summary>
-        public RasterBandInfo BlueBandInfo
+        public RasterBand BlueBandInfo
         {
             get { return _blueBandInfo; }
             set { SetProperty(ref _blueBandInfo, value); }
@@ -52,7 +53,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         /// <summary>
         /// Offers the bands and maps the named ones (or the first three, repeating the last) to red, green and blue.
         /// </summary>
-        public void SetBands(IList<RasterBandInfo> bands, string red, string green, string blue)
+        public void SetBands(IList<RasterBand> bands, string red, string green, string blue)
         {
             BandItemSource = bands;
             RedBandInfo = Find(bands, red, 0);
@@ -60,7 +61,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
             BlueBandInfo = Find(bands, blue, 2);
         }
 
-        private static RasterBandInfo Find(IList<RasterBandInfo> bands, string name, int index)
+        private static RasterBand Find(IList<RasterBand> bands, string name, int index)
         {
             if (bands == null || bands.Count == 0)
             {
