@@ -22,11 +22,11 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             RasterMetadata raster = new RasterInformationVM(new[] { grid, missing }, false, true).Rasters.Single();
             Assert.Equal(grid, raster.FileName);
             Assert.Null(raster.Error);
-            Assert.Equal(new[] { 3, 2 }, new[] { raster.Columns, raster.Rows });
-            Assert.Equal(new double[] { 2, 0, 0, 6, 4 }, new[] { raster.CellSize, raster.XMin, raster.YMin, raster.XMax, raster.YMax });
-            Assert.Equal(-9999, raster.NoDataValue);
+            Assert.Equal(new[] { 3, 2 }, new[] { raster.Raster.Columns, raster.Raster.Rows });
+            Assert.Equal(new double[] { 2, 0, 0, 6, 4 }, new[] { raster.Raster.CellSize, raster.Raster.XMin, raster.Raster.YMin, raster.Raster.XMax, raster.Raster.YMax });
+            Assert.Equal(-9999, raster.Raster.NoDataValue);
             Assert.Equal(new double?[] { 1, 6 }, new[] { raster.Minimum, raster.Maximum });
-            Assert.Equal("Band 1", raster.Fields.Single().Bands.Single().Name);
+            Assert.Equal("Band 1", raster.Raster.Fields.Single().Bands.Single().Name);
 
             List<RasterMetadata> all = new RasterInformationVM(new[] { grid, missing }, true, false).Rasters;
             Assert.Null(all[0].Minimum);

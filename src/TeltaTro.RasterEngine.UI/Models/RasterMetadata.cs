@@ -1,10 +1,9 @@
-using System.Collections.Generic;
 using TeltaTro.RasterEngine.IO;
 
 namespace TeltaTro.RasterEngine.UI.Models
 {
     /// <summary>
-    /// What the raster engine reports about a raster file.
+    /// A raster file as the raster engine reports it: the raster read, or why it could not be read.
     /// </summary>
     public class RasterMetadata
     {
@@ -19,44 +18,9 @@ namespace TeltaTro.RasterEngine.UI.Models
         public string Error { get; set; }
 
         /// <summary>
-        /// The number of columns.
+        /// The raster read by the engine (size, cell size, extent, no-data value, fields), or null.
         /// </summary>
-        public int Columns { get; set; }
-
-        /// <summary>
-        /// The number of rows.
-        /// </summary>
-        public int Rows { get; set; }
-
-        /// <summary>
-        /// The cell size in map units.
-        /// </summary>
-        public double CellSize { get; set; }
-
-        /// <summary>
-        /// The extent: lower-left x.
-        /// </summary>
-        public double XMin { get; set; }
-
-        /// <summary>
-        /// The extent: lower-left y.
-        /// </summary>
-        public double YMin { get; set; }
-
-        /// <summary>
-        /// The extent: upper-right x.
-        /// </summary>
-        public double XMax { get; set; }
-
-        /// <summary>
-        /// The extent: upper-right y.
-        /// </summary>
-        public double YMax { get; set; }
-
-        /// <summary>
-        /// The value of cells without data, if any.
-        /// </summary>
-        public double? NoDataValue { get; set; }
+        public Raster Raster { get; set; }
 
         /// <summary>
         /// The smallest cell value, when statistics were read.
@@ -67,10 +31,5 @@ namespace TeltaTro.RasterEngine.UI.Models
         /// The largest cell value, when statistics were read.
         /// </summary>
         public double? Maximum { get; set; }
-
-        /// <summary>
-        /// The fields, each with its bands.
-        /// </summary>
-        public IList<RasterField> Fields { get; set; } = new List<RasterField>();
     }
 }

@@ -52,17 +52,9 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
             return new RasterMetadata
             {
                 FileName = fileName,
-                Columns = raster.Columns,
-                Rows = raster.Rows,
-                CellSize = raster.CellSize,
-                XMin = raster.XMin,
-                YMin = raster.YMin,
-                XMax = raster.XMax,
-                YMax = raster.YMax,
-                NoDataValue = raster.NoDataValue,
+                Raster = raster,
                 Minimum = readStatistics ? raster.Minimum : null,
-                Maximum = readStatistics ? raster.Maximum : null,
-                Fields = raster.Fields
+                Maximum = readStatistics ? raster.Maximum : null
             };
         }
     }
