@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Windows.Input;
 using System.Xml.Linq;
 using TeltaTro.RasterEngine.Common;
 using TeltaTro.RasterEngine.IO;
 using TeltaTro.RasterEngine.OM;
 using TeltaTro.RasterEngine.UI.Addin.Commands;
+using TeltaTro.RasterEngine.UI.Common.Commands;
 using TeltaTro.RasterEngine.UI.Resources;
 using TeltaTro.RasterEngine.UI.ViewModels;
 using TeltaTro.RasterEngine.UI.ViewModels.Rendering;
@@ -116,21 +116,22 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
         [Fact]
         public void MenuViewModels_HandTheirCommandsTheRightParameter()
         {
-            var command = new RecordingCommand();
+            var parameters = new List<object>();
+            var command = new RelayCommand(parameters.Add);
             var displaySettings = new DisplaySettingsViewModel(command);
             displaySettings.LoadTemplateCommand.Execute(null);
             new CreateRasterMenuViewModel(command).CreateRasterCommand.Execute(null);
             new CreateRasterMenuViewModel(command, true).CreateRasterCommand.Execute(null);
             new HillShadeMenuVm(command) { ActiveFileNameExtractor = () => "dem.asc" }.HillShadeCommand.Execute(null);
 
-            Assert.Same(displaySettings, command.Parameters[0]);
-            var single = (CreateRasterMenuInfo)command.Parameters[1];
-            var multi = (CreateRasterMenuInfo)command.Parameters[2];
+            Assert.Same(displaySettings, parameters[0]);
+            var single = (CreateRasterMenuInfo)parameters[1];
+            var multi = (CreateRasterMenuInfo)parameters[2];
             Assert.False(single.IsMultiFileView);
             Assert.Equal(GridCreationMethodTypes.SingleFile, single.GridCreationMethod);
             Assert.True(multi.IsMultiFileView);
             Assert.Equal(GridCreationMethodTypes.MultiFile, multi.GridCreationMethod);
-            Assert.Equal("dem.asc", command.Parameters[3]);
+            Assert.Equal("dem.asc", parameters[3]);
         }
 
         [Fact]
@@ -177,27 +178,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             foreach (XAttribute image in items.Attributes().Where(a => a.Name.LocalName.EndsWith("Icon") || a.Name.LocalName == "CollapsedImagePath").Where(a => a.Value != ""))
             {
                 Assert.True(File.Exists(Helper.GetImagePathUri(image.Value).LocalPath), image.Value);
-            }
-        }
-
-        private class RecordingCommand : ICommand
-        {
-            public List<object> Parameters { get; } = new List<object>();
-
-            public event EventHandler CanExecuteChanged
-            {
-                add { }
-                remove { }
-            }
-
-            public bool CanExecute(object parameter)
-            {
-                return true;
-            }
-
-            public void Execute(object parameter)
-            {
-                Parameters.Add(parameter);
             }
         }
     }
