@@ -65,8 +65,12 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             Assert.Equal(new[] { 12.5, -3.25 }, utility.GetClickedCoordinates().Select(x => double.Parse(x, System.Globalization.CultureInfo.InstalledUICulture)));
 
             HostWindow tool = host.OpenWindow(WindowType.RasterRibbonTool, "Tool");
+            host.SetWindowState(tool.WindowId, WindowDockState.Hidden);
             MiMapBasicUtility.SetUserControlActive(tool.WindowId);
-            Assert.Equal(tool.WindowId.ToString(), MiMapBasicUtility.GetFrontWindowId);
+            Assert.Equal(WindowDockState.Docked, tool.DockState);
+            Assert.Equal(map.WindowId.ToString(), MiMapBasicUtility.GetFrontWindowId);
+
+            host.SetFrontWindow(tool.WindowId);
             Assert.Null(utility.GetCurrentVisibleGridLayers(true, false));
             Assert.False(MiMapBasicUtility.IsLayerThematic(1));
         }

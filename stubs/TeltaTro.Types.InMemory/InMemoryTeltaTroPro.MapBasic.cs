@@ -26,7 +26,8 @@ namespace TeltaTro.Types.InMemory
         private static readonly Regex DeleteCosmetic = new Regex(@"^\s*delete\s+from\s+cosmetic\d+\s*$", RegexOptions.IgnoreCase);
 
         /// <summary>
-        /// Runs a statement: Run Menu Command n; Set Window w Front|Hide; Commit Table Selection As "file";
+        /// Runs a statement: Run Menu Command n; Set Window w Front|Hide (Front shows a docked tool window again and
+        /// leaves the front window as it is); Commit Table Selection As "file";
         /// Open Table "file" [Interactive] (a .tab as a vector table, an .asc as a grid, any other file as a raster);
         /// Map From table; Set Style Symbol MakeSymbol(code, rgb, size); Create Point (x, y) (the one marker point);
         /// Delete From CosmeticN (removes it).
@@ -46,7 +47,14 @@ namespace TeltaTro.Types.InMemory
                 int windowId = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
                 if (match.Groups[2].Value.Equals("front", StringComparison.OrdinalIgnoreCase))
                 {
-                    SetFrontWindow(windowId);
+                    if (GetWindow(windowId).WindowType == WindowType.RasterRibbonTool)
+                    {
+                        SetWindowState(windowId, WindowDockState.Docked);
+                    }
+                    else
+                    {
+                        SetFrontWindow(windowId);
+                    }
                 }
                 else
                 {

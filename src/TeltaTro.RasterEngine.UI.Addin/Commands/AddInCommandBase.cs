@@ -33,12 +33,12 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
         }
 
         /// <summary>
-        /// The host asks <see cref="CanExecute"/> when it needs to; the command does not raise this.
+        /// Raised when WPF suggests asking <see cref="CanExecute"/> again, as WPF commands do.
         /// </summary>
         public event EventHandler CanExecuteChanged
         {
-            add { }
-            remove { }
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
         }
 
         /// <summary>
@@ -75,11 +75,11 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
         }
 
         /// <summary>
-        /// The raster image files open in the host.
+        /// The raster and grid files open in the host, as <see cref="OpenedFileNames"/> gives them.
         /// </summary>
         public List<string> OpenedRasterFileNames
         {
-            get { return MiUtility.Instance.TableList.Where(x => x.IsRasterImage).Select(x => x.ImageFileName).ToList(); }
+            get { return OpenedFileNames; }
         }
 
         /// <summary>

@@ -47,6 +47,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Utililty
 
         private static void ReadUserDefinedFiles(string folderName, List<Filter> filterList)
         {
+            Directory.CreateDirectory(GetUserDefinedFilterLocation(folderName));
             string[] files = Directory.GetFiles(GetUserDefinedFilterLocation(folderName));
             filterList.AddRange(files.Select(fileName => Filter.ParseFilterFile(fileName, folderName)));
         }

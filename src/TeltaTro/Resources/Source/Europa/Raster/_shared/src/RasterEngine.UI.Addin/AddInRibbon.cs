@@ -591,7 +591,7 @@ namespace TeltaTro.RasterEngine.UI.Addin
                             }
                             var ribbonButton = AddChildRasterControls<IRibbonButtonControl>(spbtnfield, null,
                                 ControlType.Button,
-                                "btnField" + i,
+                                "btnField" + i++,
                                 fieldInfo.Name,
                                 string.Empty,
                                 string.Empty,
