@@ -50,7 +50,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             Assert.False(command.CanExecute(null));
             host.OpenMapWindow("Map", "Photo");
             Assert.True(command.CanExecute(null));
-            SetRasterItem(image, RasterItemType.Raster);
+            SetRasterItem(image, RasterItemType.Grid);
             Assert.False(command.CanExecute(null));
 
             command.Execute(null);

@@ -111,6 +111,22 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
         }
 
         [Fact]
+        public void MiUtility_RaisesTableAddRemoveEvent_WhenTheHostOpensOrClosesATable()
+        {
+            // A host of its own, as OnAddInLoaded subscribes to the host each time it is called.
+            var host = new InMemoryTeltaTroPro();
+            MiApplication.MiApp = host;
+            MiUtility.Instance.OnAddInLoaded(EventArgs.Empty);
+            int raised = 0;
+            MiUtility.Instance.TableAddRemoveEvent += (s, e) => raised++;
+
+            MiMapBasicUtility.ExecuteMapBasicCommand("Open Table \"dem.asc\"");
+            Assert.Equal(1, raised);
+            host.CloseTable("dem");
+            Assert.Equal(2, raised);
+        }
+
+        [Fact]
         public void SelectionUtility_SavesTheSelectionOfTheWindowAsATable()
         {
             InMemoryTeltaTroPro host = TestHost.Fresh();

@@ -35,12 +35,13 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
         }
 
         [Fact]
-        public void TemporalRender_ShowsTheOpenRastersInTurnUntilStopped()
+        public void TemporalRender_ShowsTheOpenRastersButNotVectorTablesInTurnUntilStopped()
         {
             InMemoryTeltaTroPro host = TestHost.Fresh();
             ITeltaTroControl label = host.StatusBar.Controls["TemporalEventTime"] ?? host.StatusBar.Controls.Add("TemporalEventTime", "", ControlType.Label);
             ViewModelBase.RasterItems.Clear();
-            ViewModelBase.RasterItems.AddRange(new[] { new RasterItem("a.asc", "a", ""), new RasterItem("b.asc", "b", "") });
+            string a = TestHost.WriteGrid(1, "1"), b = TestHost.WriteGrid(1, "2");
+            ViewModelBase.RasterItems.AddRange(new[] { new RasterItem(a, "a", ""), new RasterItem("roads.tab", "roads", ""), new RasterItem(b, "b", "") });
             var viewModel = new TemporalRenderViewModel();
             var shown = new HashSet<string>();
 
@@ -57,7 +58,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             viewModel.StopAnimation();
             string last = label.Caption;
             System.Threading.Thread.Sleep(50);
-            Assert.Equal(new[] { "a.asc", "b.asc" }, shown.OrderBy(x => x));
+            Assert.Equal(new[] { a, b }.OrderBy(x => x), shown.OrderBy(x => x));
             Assert.Equal(last, label.Caption);
         }
 

@@ -40,6 +40,11 @@ namespace TeltaTro.RasterEngine.OM
         public event EventHandler ClosedAllTablesEvent;
 
         /// <summary>
+        /// Raised when the host opens a table and when it closes tables.
+        /// </summary>
+        public event EventHandler<TableActionEventAgrs> TableAddRemoveEvent;
+
+        /// <summary>
         /// The host's front window, an <see cref="IMiWindow"/>, or null.
         /// </summary>
         public object CurrentActiveWindow
@@ -99,6 +104,7 @@ namespace TeltaTro.RasterEngine.OM
             MiApplication.MiAppEvents.FrontWindowChanged += (sender, window) => FrontWindowChangedEvent?.Invoke(this, window);
             MiApplication.MiAppEvents.LayerSelectionChanged += OnLayerSelectionChanged;
             MiApplication.MiAppEvents.TablesClosed += OnTablesClosed;
+            MiApplication.MiAppEvents.TableOpened += (sender, args) => TableAddRemoveEvent?.Invoke(this, new TableActionEventAgrs());
         }
 
         private void OnLayerSelectionChanged(object sender, LayerSelectionEventArgs e)
@@ -111,6 +117,7 @@ namespace TeltaTro.RasterEngine.OM
 
         private void OnTablesClosed(object sender, EventArgs e)
         {
+            TableAddRemoveEvent?.Invoke(this, new TableActionEventAgrs());
             if (MiMapBasicUtility.EvalMapBasicCommand("NumTables()") == "0")
             {
                 ClosedAllTablesEvent?.Invoke(this, EventArgs.Empty);

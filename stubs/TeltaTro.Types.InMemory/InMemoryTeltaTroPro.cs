@@ -188,6 +188,9 @@ namespace TeltaTro.Types.InMemory
         /// <inheritdoc />
         public event EventHandler TablesClosed;
 
+        /// <inheritdoc />
+        public event EventHandler TableOpened;
+
         /// <summary>
         /// Loads an add-in: hands it the host and its own MapBasic application.
         /// </summary>
@@ -242,6 +245,7 @@ namespace TeltaTro.Types.InMemory
         {
             var table = new HostTable(alias, tabFile, kind, imageFile, isRasterHandlerUsed);
             _tables.Add(table);
+            TableOpened?.Invoke(this, EventArgs.Empty);
             return table;
         }
 

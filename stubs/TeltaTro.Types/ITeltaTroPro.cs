@@ -102,5 +102,10 @@ namespace TeltaTro.Types
         /// Raised when tables are closed.
         /// </summary>
         event EventHandler TablesClosed;
+
+        /// <summary>
+        /// Raised when a table is opened.
+        /// </summary>
+        event EventHandler TableOpened;
     }
 }

@@ -7,9 +7,12 @@ namespace TeltaTro.RasterEngine.UI.Models
     {
         Raster,
         Grid,
-        Image,
-        SingleImageItem,
-        MIRasterTable,
-        Standard
+
+        // The commands ask for these names; they alias the two kinds the add-in assigns: raster images (Raster)
+        // and grids read by the raster engine (Grid).
+        Image = Raster,
+        SingleImageItem = Raster,
+        MIRasterTable = Grid,
+        Standard = Grid
     }
 }

@@ -38,14 +38,14 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         }
 
         /// <summary>
-        /// Shows the open rasters in turn, one each interval, until <see cref="StopAnimation"/>.
+        /// Shows the open rasters the engine can read in turn, one each interval, until <see cref="StopAnimation"/>.
         /// </summary>
         public void StartAnimation(TimeSpan interval)
         {
             lock (_sync)
             {
                 StopAnimation();
-                _frames = RasterItems.Select(x => x.RasterItemFullName).ToArray();
+                _frames = RasterItems.Where(x => x.RasterItemSupported).Select(x => x.RasterItemFullName).ToArray();
                 if (_frames.Length > 0)
                 {
                     _animation = new Timer(_ => ShowNextFrame(), null, TimeSpan.Zero, interval);

@@ -24,6 +24,7 @@ namespace TeltaTro.RasterEngine.UI.Addin
             InitRIbbon();
             PreferenceProvider.Init();
             MiUtility.Instance.OnAddInLoaded(new EventArgs());
+            MiUtility.Instance.TableAddRemoveEvent += (sender, e) => PopulateRasterItems();
         }
 
         public override void RasterAddIn_About()
