@@ -26,7 +26,7 @@ namespace TeltaTro.RasterEngine.UI.Controls
             series.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("Series"));
             series.SetBinding(Selector.SelectedItemProperty, new Binding("SelectedSeries") { Mode = BindingMode.TwoWay });
             var destination = new TextBlock { Margin = new Thickness(5) };
-            destination.SetBinding(TextBlock.TextProperty, new Binding("SelectedSeries.IsDestinationVisible") { StringFormat = "Destination visible: {0}" });
+            destination.SetBinding(TextBlock.TextProperty, new Binding("SelectedSeries.IsDestinationVisible") { StringFormat = Strings.CrossSection_DestinationVisible });
             var samples = new DataGrid { AutoGenerateColumns = false, IsReadOnly = true, MaxHeight = 300, Margin = new Thickness(5) };
             samples.Columns.Add(new DataGridTextColumn { Header = Strings.Column_Distance, Binding = new Binding("Distance") });
             samples.Columns.Add(new DataGridTextColumn { Header = Strings.Column_Value, Binding = new Binding("Value") });
