@@ -31,7 +31,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
             if (!string.IsNullOrEmpty(rasterName))
             {
-                if (Path.GetExtension(rasterName) == null)
+                if (string.IsNullOrEmpty(Path.GetExtension(rasterName)))
                     return hasOneRaster;
 
                 var raster =

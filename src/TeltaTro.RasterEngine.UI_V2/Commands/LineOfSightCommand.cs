@@ -103,6 +103,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                     }
                 }
 
+                MiApplication.MiAppEvents.WindowActivated -= MiAppEvents_WindowActivated;
                 MiApplication.MiAppEvents.WindowActivated += MiAppEvents_WindowActivated;
 
                 if (_windowChangedHandler == null)
@@ -121,19 +122,26 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                     };
                 }
                 
+                MiApplication.MiAppEvents.WindowChanged -= _windowChangedHandler;
                 MiApplication.MiAppEvents.WindowChanged += _windowChangedHandler;
+                MiApplication.MiAppEvents.LayerUpdated -= _layerChangedHandler;
                 MiApplication.MiAppEvents.LayerUpdated += _layerChangedHandler;
 
                 AddIn.EnableObjSelChangeHandler(true);
 
+                MiApplication.MiAppEvents.WindowClosed -= MiAppEvents_WindowClosed;
                 MiApplication.MiAppEvents.WindowClosed += MiAppEvents_WindowClosed;
                 
+                MiApplication.MiAppEvents.WindowStateChanged -= MiAppEventsOnWindowStateChanged;
                 MiApplication.MiAppEvents.WindowStateChanged += MiAppEventsOnWindowStateChanged;
 
-                _objSelChangedHandler = (o, e) =>
+                if (_objSelChangedHandler == null)
                 {
-                    AddIn_MiObjSelChange(o, e, viewModel);
-                };
+                    _objSelChangedHandler = (o, e) =>
+                    {
+                        AddIn_MiObjSelChange(o, e, viewModel);
+                    };
+                }
 
                 if (this.attachEventHandler)
                 {

@@ -105,17 +105,22 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                 }
             }
 
+            MiApplication.MiAppEvents.WindowActivated -= MiAppEvents_WindowActivated;
             MiApplication.MiAppEvents.WindowActivated += new System.EventHandler<WindowActivatedEventArgs>(MiAppEvents_WindowActivated);
 
             if (_windowChangedHandler == null)
                 _windowChangedHandler = (o, e) => MiAppEvents_WindowChanged(o, e, vm);
             if (_layerChangedHandler == null)
                 _layerChangedHandler = (o, e) => MiAppEvents_LayerChanged(o, e, vm);
+            MiApplication.MiAppEvents.WindowChanged -= _windowChangedHandler;
             MiApplication.MiAppEvents.WindowChanged += _windowChangedHandler;
+            MiApplication.MiAppEvents.LayerUpdated -= _layerChangedHandler;
             MiApplication.MiAppEvents.LayerUpdated += _layerChangedHandler;
 
             AddIn.EnableObjSelChangeHandler(true);
+            MiApplication.MiAppEvents.WindowClosed -= MiAppEvents_WindowClosed;
             MiApplication.MiAppEvents.WindowClosed += new System.EventHandler<IWindowInfo>(MiAppEvents_WindowClosed);
+            MiApplication.MiAppEvents.WindowStateChanged -= MiAppEventsOnWindowStateChanged;
             MiApplication.MiAppEvents.WindowStateChanged += MiAppEventsOnWindowStateChanged;
             if (_objSelChangedHandler == null)
                 _objSelChangedHandler = (o, e) => this.AddIn_MiObjSelChange(o, e, vm);

@@ -104,6 +104,9 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
         private void WindowClosedOrHidden(int windowId)
         {
+            if (_windowId != windowId)
+                return;
+
             if (viewModel != null)
                 viewModel.StopAnimation();
             MiApplication.MiAppEvents.WindowClosed -= new System.EventHandler<IWindowInfo>(MiAppEvents_WindowClosed);

@@ -43,6 +43,7 @@ namespace TeltaTro.RasterEngine.UI.Addin
             if (rasterAddin != null)
             {
                 productVersion = (string)rasterAddin.GetValue("ProductVersion");
+                rasterAddin.Close();
             }
             return productVersion;
         }

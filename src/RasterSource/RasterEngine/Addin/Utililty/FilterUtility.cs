@@ -70,6 +70,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Utililty
             {
                 filterLoacation = (string)key.GetValue("ProgramDirectory");
             }
+            key?.Close();
             return Path.Combine(filterLoacation, "Filters");
         }
 

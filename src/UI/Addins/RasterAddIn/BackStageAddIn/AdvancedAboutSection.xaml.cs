@@ -60,7 +60,7 @@ namespace BackStageAddIn
         private void BtnDocumentation_OnClick(object sender, RoutedEventArgs e)
         {
             // Get the documentation folder
-            var folderName = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+            var folderName = System.IO.Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
             var pdfFile = System.IO.Path.Combine(folderName, @"Documentation\TeltaTroProRasterReleaseNotes.pdf");
             if (!string.IsNullOrEmpty(pdfFile))
             {

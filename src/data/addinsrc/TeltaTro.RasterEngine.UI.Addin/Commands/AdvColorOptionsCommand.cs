@@ -74,6 +74,10 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                     var rscWrapper = new MiWindow(TeltaTroApplication.DockingManager.DockUserControl(viewControl, Strings.ResourceManager.GetString("WindowCaption_Color"), collection), currentfilename, RasterAddInWindowType.ColorTool, RasterAddInConstants.RASTERADDIN_WINDOWNAME_COLOR);                    
                     AddIn.AddToAddinWindowList(rscWrapper);
                 }
+                else
+                {
+                    child.DataContext = viewModel;
+                }
 
                 viewModel.IsInitializing = false;
 

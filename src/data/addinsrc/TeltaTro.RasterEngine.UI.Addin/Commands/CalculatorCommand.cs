@@ -136,6 +136,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                     CalculatorControl?.Init();
                     child.DataContext = viewModelContext;
                     UserControlDataContext = viewModelContext;
+                    UserControlDataContext.RequestNewDocumentWindow += UserControlDataContext_RequestNewDocumentWindow;
 
                 }
                 SetActiveTab(RasterAddInConstants.RASTERADDIN_WINDOWNAME_CALCULATOR);

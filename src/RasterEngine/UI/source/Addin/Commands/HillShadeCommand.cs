@@ -113,6 +113,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 				{
 					hillShadeControl.DataContext = vm;
 					UserControlDataContext = vm;
+					UserControlDataContext.RequestNewDocumentWindow += UserControlDataContext_RequestNewDocumentWindow;
 				}
 
 				SetActiveTab(RasterAddInConstants.RASTERADDIN_WINDOWNAME_HILLSHADE);

@@ -90,6 +90,10 @@ namespace TeltaTro.RasterEngine.UI.Addin
 
         public void CleanUp()
         {
+            MiUtility.Instance.FrontWindowChangedEvent -= Instance_FrontWindowChangedEvent;
+            MiUtility.Instance.LayerSelectionChangedEvent -= Instance_LayerSelectionChangedEvent;
+            MiUtility.Instance.ClosedAllTablesEvent -= Instance_ClosedAllTablesEvent;
+            MiApplication.MiAppEvents.LayerSelectionChanged -= MiAppEvents_LayerSelectionChanged;
             _contextualStyleTab.Groups.Remove(_contexualTabGroup);
             MiApplication.MiApp.Ribbon.Tabs.Remove(_rasterTab);
             MiApplication.MiApp.BackStage.GetBackStageTab(BackStageTabs.About).Controls.Remove(AddinAdvancedAboutSection);
@@ -591,12 +595,12 @@ namespace TeltaTro.RasterEngine.UI.Addin
                             }
                             var ribbonButton = AddChildRasterControls<IRibbonButtonControl>(spbtnfield, null,
                                 ControlType.Button,
-                                "btnField" + i++,
+                                "btnField" + i,
                                 fieldInfo.Name,
                                 string.Empty,
                                 string.Empty,
-                                icons[0],
                                 icons[1],
+                                icons[0],
                                 HelpTopic.Adv_Misc_Float_Converter_Dialog_Desc,
                                 string.Empty,
                                 "",
@@ -1508,6 +1512,7 @@ namespace TeltaTro.RasterEngine.UI.Addin
                 if (key != null)
                 {
                     enablePref = (int)key.GetValue("EnablePreference", 1) != 0;
+                    key.Close();
                 }
 
                 return enablePref;
@@ -1519,7 +1524,7 @@ namespace TeltaTro.RasterEngine.UI.Addin
         {
             try
             {
-                if (Dispatcher.CurrentDispatcher.Thread.CurrentCulture.TwoLetterISOLanguageName.Equals("CN", StringComparison.InvariantCultureIgnoreCase))
+                if (Dispatcher.CurrentDispatcher.Thread.CurrentCulture.TwoLetterISOLanguageName.Equals("ZH", StringComparison.InvariantCultureIgnoreCase))
                     RasterConfig.SetResourceLocale("zh-CN");
                 else
                     RasterConfig.SetResourceLocale(Dispatcher.CurrentDispatcher.Thread.CurrentCulture.TwoLetterISOLanguageName);
