@@ -72,8 +72,11 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             Assert.Equal(RenderStyleType.Pseudocolor, viewModel.SelectedRenderStyleType);
             Assert.Contains("SelectedFieldInfo", raised);
 
+            raised.Clear();
             viewModel.ResetColourSettings();
             Assert.Null(viewModel.FieldItemSource);
+            Assert.Null(viewModel.SelectedFieldInfo);
+            Assert.Contains("SelectedFieldInfo", raised);
         }
 
         [Fact]

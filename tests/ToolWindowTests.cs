@@ -1,6 +1,8 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using TeltaTro.RasterEngine.UI.Addin.Commands;
 using TeltaTro.RasterEngine.UI.Models;
 using TeltaTro.RasterEngine.UI.ViewModels;
@@ -44,11 +46,19 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             ViewModelBase.RasterItems.AddRange(new[] { new RasterItem(a, "a", ""), new RasterItem("roads.tab", "roads", ""), new RasterItem(b, "b", "") });
             var viewModel = new TemporalRenderViewModel();
             var shown = new HashSet<string>();
+            label.Caption = "";
 
+            // Started on the UI thread (here a queue the test runs), frames are shown there and not on the timer's thread.
+            var uiThread = new QueuedSynchronizationContext();
+            SynchronizationContext.SetSynchronizationContext(uiThread);
             viewModel.StartAnimation(System.TimeSpan.FromMilliseconds(5));
+            SynchronizationContext.SetSynchronizationContext(null);
+            Thread.Sleep(50);
+            Assert.Equal("", label.Caption);
             for (int i = 0; i < 400 && shown.Count < 2; i++)
             {
-                System.Threading.Thread.Sleep(5);
+                Thread.Sleep(5);
+                uiThread.RunPosted();
                 if (!string.IsNullOrEmpty(label.Caption))
                 {
                     shown.Add(label.Caption);
@@ -57,7 +67,8 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
 
             viewModel.StopAnimation();
             string last = label.Caption;
-            System.Threading.Thread.Sleep(50);
+            Thread.Sleep(50);
+            uiThread.RunPosted();
             Assert.Equal(new[] { a, b }.OrderBy(x => x), shown.OrderBy(x => x));
             Assert.Equal(last, label.Caption);
         }
@@ -83,6 +94,24 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
 
             // The calculator passes no icon and adds its own afterwards: no second Icon.
             Assert.DoesNotContain("Icon", command.AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_CALCULATOR, 300, "").Select(x => x.Key));
+        }
+
+        private class QueuedSynchronizationContext : SynchronizationContext
+        {
+            private readonly ConcurrentQueue<System.Action> _posted = new ConcurrentQueue<System.Action>();
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                _posted.Enqueue(() => callback(state));
+            }
+
+            public void RunPosted()
+            {
+                while (_posted.TryDequeue(out System.Action action))
+                {
+                    action();
+                }
+            }
         }
     }
 }

@@ -11,9 +11,10 @@ namespace TeltaTro.RasterEngine.OM
     public class MiMapBasicUtility
     {
         private const int MapWindowType = 1;
-        private const int GridLayerClass = 2;
+        private const int RasterLayerClass = 2;
         private const int ThematicLayerClass = 3;
-        private const int RasterLayerClass = 4;
+        private const int GridLayerClass = 4;
+        private const int LayerDisplayOff = 0;
 
         /// <summary>
         /// The id of the host's front window, as text ("0" when none).
@@ -83,7 +84,7 @@ namespace TeltaTro.RasterEngine.OM
             for (int layer = 1; layer <= layerCount; layer++)
             {
                 int layerClass = LayerClass(window, layer);
-                bool isShown = !visibleOnly || EvalMapBasicCommand(string.Format("LayerInfo({0}, {1}, 4)", window, layer)) == "T";
+                bool isShown = !visibleOnly || int.Parse(EvalMapBasicCommand(string.Format("LayerInfo({0}, {1}, 9)", window, layer))) != LayerDisplayOff;
                 if (isShown && (layerClass == GridLayerClass || (includeRasterImages && layerClass == RasterLayerClass)))
                 {
                     tables.Add(EvalMapBasicCommand(string.Format("LayerInfo({0}, {1}, 1)", window, layer)));

@@ -28,7 +28,8 @@ namespace TeltaTro.Types.InMemory
         /// <summary>
         /// Runs a statement: Run Menu Command n; Set Window w Front|Hide (Front shows a docked tool window again and
         /// leaves the front window as it is); Commit Table Selection As "file";
-        /// Open Table "file" [Interactive] (a .tab as a vector table, an .asc as a grid, any other file as a raster);
+        /// Open Table "file" [Interactive] (a .tab as a vector table, an .asc as a grid, any other file as a raster; its alias
+        /// is the file's name with each character that is no letter, digit or underscore made an underscore);
         /// Map From table; Set Style Symbol MakeSymbol(code, rgb, size); Create Point (x, y) (the one marker point);
         /// Delete From CosmeticN (removes it).
         /// </summary>
@@ -70,7 +71,7 @@ namespace TeltaTro.Types.InMemory
                 string file = match.Groups[1].Value;
                 string extension = Path.GetExtension(file).ToLowerInvariant();
                 TableKind kind = extension == ".tab" ? TableKind.Vector : extension == ".asc" ? TableKind.Grid : TableKind.Raster;
-                OpenTable(Path.GetFileNameWithoutExtension(file), Path.ChangeExtension(file, ".tab"), kind,
+                OpenTable(Regex.Replace(Path.GetFileNameWithoutExtension(file), @"\W", "_"), Path.ChangeExtension(file, ".tab"), kind,
                     kind == TableKind.Vector ? null : file, kind != TableKind.Vector);
                 return;
             }
@@ -119,8 +120,9 @@ namespace TeltaTro.Types.InMemory
         /// <summary>
         /// Evaluates an expression made of these functions, answering text (logical values as T or F):
         /// FrontWindow(), NumWindows(), WindowID(i), WindowInfo(w, 1 name | 3 type), MapperInfo(w, 9 layer count),
-        /// LayerInfo(w, l, 1 table | 4 displayed | 24 class: 0 vector, 2 grid, 3 thematic, 4 raster),
-        /// LayerListInfo(w, l, 1 hidden), NumTables(), TableInfo(t, 1 alias | 2 tab file | 3 kind | 4 image file | 5 raster handler),
+        /// LayerInfo(w, l, 1 table | 9 display: 0 off, 1 on | 24 type: 0 vector, 2 raster image, 3 thematic, 4 grid),
+        /// LayerListInfo(w, l, 1 hidden), NumTables(), TableInfo(t, 1 alias | 2 tab file | 3 kind | 4 image file | 5 raster handler)
+        /// (table t = 0: the table opened last),
         /// CommandInfo(1 x | 2 y of the last click), SelectionInfo(1 table | 3 count); for object n (the n-th selected
         /// object, 0 the line drawn with the last drawing tool): ObjectInfo(n, 1 type | 20 node count),
         /// ObjectNodeX(n, 1, k), ObjectNodeY(n, 1, k) (node k) and RowID(n).
@@ -217,7 +219,7 @@ namespace TeltaTro.Types.InMemory
                 case "numtables/0":
                     return _tables.Count;
                 case "tableinfo/2":
-                    return TableInfo(args[0] is int ? _tables[(int)args[0] - 1] : GetTable((string)args[0]), (int)args[1]);
+                    return TableInfo(args[0] is int ? (int)args[0] == 0 ? _tables.Last() : _tables[(int)args[0] - 1] : GetTable((string)args[0]), (int)args[1]);
                 case "commandinfo/1":
                     return (int)args[0] == 1 ? LastClick.X : Code((int)args[0], 2, LastClick.Y);
                 case "selectioninfo/1":
@@ -284,10 +286,10 @@ namespace TeltaTro.Types.InMemory
             {
                 case 1:
                     return layer.Table.Alias;
-                case 4:
-                    return layer.IsVisible;
+                case 9:
+                    return layer.IsVisible ? 1 : 0;
                 default:
-                    return Code(code, 24, layer.IsThematic ? 3 : (int)layer.Table.Kind);
+                    return Code(code, 24, layer.IsThematic ? 3 : layer.Table.Kind == TableKind.Grid ? 4 : layer.Table.Kind == TableKind.Raster ? 2 : 0);
             }
         }
 

@@ -2,7 +2,7 @@
 namespace TeltaTro.Types.InMemory
 {
     /// <summary>
-    /// The kinds of open table; the numbers are those TableInfo(t, 3) and LayerInfo(w, l, 24) answer.
+    /// The kinds of open table; the numbers are those TableInfo(t, 3) answers.
     /// </summary>
     public enum TableKind
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using TeltaTro.RasterEngine.OM;
@@ -193,7 +192,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
             if (!string.IsNullOrEmpty(fileName))
             {
                 MiMapBasicUtility.ExecuteMapBasicCommand(string.Format("Open Table \"{0}\" Interactive", fileName));
-                MiMapBasicUtility.ExecuteMapBasicCommand("Map From " + Path.GetFileNameWithoutExtension(fileName));
+                MiMapBasicUtility.ExecuteMapBasicCommand("Map From " + MiMapBasicUtility.EvalMapBasicCommand("TableInfo(0, 1)"));
             }
         }
     }

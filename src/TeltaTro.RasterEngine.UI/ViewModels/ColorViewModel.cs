@@ -173,6 +173,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
                 SelectedFieldInfo = null;
                 BandItemSource = null;
                 SelectedPseudoBandInfo = null;
+                OnPropertyChanged(nameof(SelectedFieldInfo));
                 OnPropertyChanged(nameof(BandItemSource));
             }
             else

@@ -80,11 +80,16 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         }
 
         /// <summary>
-        /// The raster file and the files beside it with the same base name.
+        /// The raster file and the files beside it with the same base name and one extension, or with the raster's
+        /// own file name and one more extension.
         /// </summary>
         protected static string[] CompanionFiles(string rasterFile)
         {
-            return Directory.GetFiles(Path.GetDirectoryName(rasterFile), Path.GetFileNameWithoutExtension(rasterFile) + ".*");
+            string baseName = Path.GetFileNameWithoutExtension(rasterFile);
+            return Directory.GetFiles(Path.GetDirectoryName(rasterFile), baseName + ".*")
+                .Where(x => string.Equals(Path.GetFileNameWithoutExtension(x), baseName, StringComparison.OrdinalIgnoreCase) ||
+                            string.Equals(Path.GetFileNameWithoutExtension(x), Path.GetFileName(rasterFile), StringComparison.OrdinalIgnoreCase))
+                .ToArray();
         }
 
         private void Execute(object parameter)

@@ -38,7 +38,8 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         }
 
         /// <summary>
-        /// Shows the open rasters the engine can read in turn, one each interval, until <see cref="StopAnimation"/>.
+        /// Shows the open rasters the engine can read in turn, one each interval, until <see cref="StopAnimation"/>;
+        /// each frame is shown on the thread that started the animation (the UI thread).
         /// </summary>
         public void StartAnimation(TimeSpan interval)
         {
@@ -48,7 +49,8 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
                 _frames = RasterItems.Where(x => x.RasterItemSupported).Select(x => x.RasterItemFullName).ToArray();
                 if (_frames.Length > 0)
                 {
-                    _animation = new Timer(_ => ShowNextFrame(), null, TimeSpan.Zero, interval);
+                    SynchronizationContext uiContext = SynchronizationContext.Current ?? new SynchronizationContext();
+                    _animation = new Timer(_ => uiContext.Post(frame => ShowNextFrame(), null), null, TimeSpan.Zero, interval);
                 }
             }
         }
