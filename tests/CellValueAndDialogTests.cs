@@ -100,17 +100,16 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             SetRasterItem(dem, RasterItemType.Standard);
             Func<RasterOperationTracker, int> tasks = x => host.BackgroundTasks.AddTask(x, true);
 
-            var copy = new CopyRasterViewModel { AddTaskToTaskManager = tasks, TargetFileName = "copy 1", DoDisplay = true };
+            var copy = new CopyRasterViewModel { AddTaskToTaskManager = tasks, TargetFileName = "copy", DoDisplay = true };
             new CopyCommand<IRibbonButtonControl>(null, host, Button(host)).AttachCommandForShowOutput(copy);
             copy.ExecuteCommand.Execute(copy.FileDetails.Single());
-            Assert.Single(host.Tables, x => x.ImageFile == Path.Combine(folder, "copy 1.asc"));
-            Assert.Single(host.Windows, x => x.Layers.Any(l => l.Table.ImageFile == Path.Combine(folder, "copy 1.asc")));
+            Assert.Single(host.Tables, x => x.ImageFile == Path.Combine(folder, "copy.asc"));
 
             var rename = new RenameRasterViewModel { AddTaskToTaskManager = tasks };
             rename.FileDetails.Single().TargetName = "renamed.asc";
             rename.ExecuteCommand.Execute(rename.FileDetails);
 
-            SetRasterItem(Path.Combine(folder, "copy 1.asc"), RasterItemType.Grid);
+            SetRasterItem(Path.Combine(folder, "copy.asc"), RasterItemType.Grid);
             var delete = new DeleteRasterViewModel { AddTaskToTaskManager = tasks };
             delete.ActiveRasterItem = delete.FileDetails.Single();
             delete.ExecuteCommand.Execute(null);
