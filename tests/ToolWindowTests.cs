@@ -50,9 +50,10 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
 
             // Started on the UI thread (here a queue the test runs), frames are shown there and not on the timer's thread.
             var uiThread = new QueuedSynchronizationContext();
+            SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(uiThread);
             viewModel.StartAnimation(System.TimeSpan.FromMilliseconds(5));
-            SynchronizationContext.SetSynchronizationContext(null);
+            SynchronizationContext.SetSynchronizationContext(previous);
             Thread.Sleep(50);
             Assert.Equal("", label.Caption);
             for (int i = 0; i < 400 && shown.Count < 2; i++)

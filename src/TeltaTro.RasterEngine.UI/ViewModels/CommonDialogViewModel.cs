@@ -85,10 +85,9 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
         /// </summary>
         protected static string[] CompanionFiles(string rasterFile)
         {
-            string baseName = Path.GetFileNameWithoutExtension(rasterFile);
-            return Directory.GetFiles(Path.GetDirectoryName(rasterFile), baseName + ".*")
-                .Where(x => string.Equals(Path.GetFileNameWithoutExtension(x), baseName, StringComparison.OrdinalIgnoreCase) ||
-                            string.Equals(Path.GetFileNameWithoutExtension(x), Path.GetFileName(rasterFile), StringComparison.OrdinalIgnoreCase))
+            string[] ownNames = { Path.GetFileNameWithoutExtension(rasterFile), Path.GetFileName(rasterFile) };
+            return Directory.GetFiles(Path.GetDirectoryName(rasterFile), ownNames[0] + ".*")
+                .Where(x => ownNames.Contains(Path.GetFileNameWithoutExtension(x), StringComparer.OrdinalIgnoreCase))
                 .ToArray();
         }
 
