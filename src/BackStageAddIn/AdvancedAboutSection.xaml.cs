@@ -38,7 +38,7 @@ namespace BackStageAddIn
             if (versionParts != null && versionParts.Length == 4)
             {
                 txtAddInCaption.Text = string.Format(Strings.ResourceManager.GetString("RasterAddIn_About_CaptionWithVersionInfo"), versionParts[0] + "." + versionParts[1],
-                                                     $"{ versionParts[3]}"); 
+                                                     versionParts[3]); 
             }
             else
             {

@@ -216,16 +216,15 @@ namespace TeltaTro.RasterEngine.UI.Addin
                 var imageControl = obj as IImageControl;
                 if (imageControl != null)
                 {
-                    IImageControl imgControl = obj as IImageControl;
                     if (!string.IsNullOrEmpty(largeIcon))
-                        imgControl.LargeIcon = Helper.GetImagePathUri(largeIcon);
+                        imageControl.LargeIcon = Helper.GetImagePathUri(largeIcon);
 
                     if (!string.IsNullOrEmpty(smallIcon))
-                        imgControl.SmallIcon = Helper.GetImagePathUri(smallIcon);
+                        imageControl.SmallIcon = Helper.GetImagePathUri(smallIcon);
 
-                    if (!(imgControl is IRibbonGalleryItem))
+                    if (!(imageControl is IRibbonGalleryItem))
                     {
-                        imgControl.IsLarge = isLargeIconDisplay;
+                        imageControl.IsLarge = isLargeIconDisplay;
                     }
                 }
 
@@ -524,21 +523,21 @@ namespace TeltaTro.RasterEngine.UI.Addin
             var ribbonButtonRenderingTemp = (renderingTempContainer as IControlGroup).Controls["ButtonRenderingTemplate"] as IRibbonButtonControl;
 
             (renderingTempContainer as IStackPanel).Orientation = Orientation.Horizontal;
-            (renderingTempContainer as ITeltaTroControl).HorizontalAlignment = HorizontalAlignment.Left;
+            renderingTempContainer.HorizontalAlignment = HorizontalAlignment.Left;
             customRenderingTempContainer.Width = 1;
 
-            var controlBandMapping = new DisplaySettingsMenuControl();
-            controlBandMapping.Height = 1;
+            var displaySettingsMenu = new DisplaySettingsMenuControl();
+            displaySettingsMenu.Height = 1;
 
-            var commandRBandMappingProxy = new ProxyCommandForCustomControl<IRibbonButtonControl>(_thisAddIn, MiApplication.MiApp, ribbonButtonRenderingTemp);
+            var commandRenderingTempProxy = new ProxyCommandForCustomControl<IRibbonButtonControl>(_thisAddIn, MiApplication.MiApp, ribbonButtonRenderingTemp);
             // fire off popup when either ribbon button is pressed
-            commandRBandMappingProxy.ProxyToCustomControl += (o, e) =>
+            commandRenderingTempProxy.ProxyToCustomControl += (o, e) =>
             {
-                controlBandMapping.Focus();
-                controlBandMapping.ToggleColorPopup(false);
+                displaySettingsMenu.Focus();
+                displaySettingsMenu.ToggleColorPopup(false);
             };
-            commandRBandMappingProxy.CanExecuteValidator = CanCustomizeTemplate;
-            ribbonButtonRenderingTemp.Command = CommandAdapters.ViewToContractAdapter(commandRBandMappingProxy);
+            commandRenderingTempProxy.CanExecuteValidator = CanCustomizeTemplate;
+            ribbonButtonRenderingTemp.Command = CommandAdapters.ViewToContractAdapter(commandRenderingTempProxy);
 
             var commandLoadDisplaySetting = new LoadDisplayTemplateCommand<IRibbonButtonControl>(_thisAddIn, MiApplication.MiApp, null);
             if (_displaySettingsViewModel == null)
@@ -551,10 +550,10 @@ namespace TeltaTro.RasterEngine.UI.Addin
                 ;
              }
 
-            controlBandMapping.DataContext = _displaySettingsViewModel;
+            displaySettingsMenu.DataContext = _displaySettingsViewModel;
 
-            var hostedcontentrgbSplit = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(controlBandMapping));
-            customRenderingTempContainer.SetContent(hostedcontentrgbSplit);
+            var hostedcontentRenderingTemp = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(displaySettingsMenu));
+            customRenderingTempContainer.SetContent(hostedcontentRenderingTemp);
         }
 
         /// <summary>
@@ -634,7 +633,7 @@ namespace TeltaTro.RasterEngine.UI.Addin
                 }
                 else if (e.PropertyName.Equals("SelectedFieldInfo"))
                 {
-                    if ((viewModel as ColorViewModel).SelectedFieldInfo == null)
+                    if (viewModel.SelectedFieldInfo == null)
                         return;
                     string[] icons = GetRasterFieldIcon(viewModel.SelectedFieldInfo.Type);
                     spbtnfield.SmallIcon = Helper.GetImagePathUri(icons[0]);
@@ -741,7 +740,7 @@ namespace TeltaTro.RasterEngine.UI.Addin
 
             bandMappingContainer.Width = 50;
             (bandMappingContainer as IStackPanel).Orientation = Orientation.Horizontal;
-            (bandMappingContainer as ITeltaTroControl).HorizontalAlignment = HorizontalAlignment.Left;
+            bandMappingContainer.HorizontalAlignment = HorizontalAlignment.Left;
             customControlBandMapping.Width = 1;
 
             var controlBandMapping = new ColorBandMapping();
@@ -781,16 +780,16 @@ namespace TeltaTro.RasterEngine.UI.Addin
             displaySplit.HorizontalAlignment = HorizontalAlignment.Left;
             displaySplit.VerticalAlignment = VerticalAlignment.Top;
 
-            pseudoDSplit.CommandParameter = (int)0;
-            pseudoDSplit.Tag = (int)0;
+            pseudoDSplit.CommandParameter = (int)RenderStyleType.Pseudocolor;
+            pseudoDSplit.Tag = (int)RenderStyleType.Pseudocolor;
             pseudoDSplit.Command = CommandAdapters.ViewToContractAdapter(viewModel.DisplayModeCommand);
 
-            rgbSplit.CommandParameter = (int)1;
-            rgbSplit.Tag = (int)1;
+            rgbSplit.CommandParameter = (int)RenderStyleType.Multiband;
+            rgbSplit.Tag = (int)RenderStyleType.Multiband;
             rgbSplit.Command = CommandAdapters.ViewToContractAdapter(viewModel.DisplayModeCommand);
 
-            unclassSplit.CommandParameter = (int)2;
-            unclassSplit.Tag = (int)2;
+            unclassSplit.CommandParameter = (int)RenderStyleType.Classified;
+            unclassSplit.Tag = (int)RenderStyleType.Classified;
             unclassSplit.Command = CommandAdapters.ViewToContractAdapter(viewModel.DisplayModeCommand);
 
             //to show commands disabled, pseudocolor case
@@ -851,8 +850,8 @@ namespace TeltaTro.RasterEngine.UI.Addin
             var advColorButton = (colorTableContainer as IControlGroup).Controls["ButtonColorTable"] as IRibbonButtonControl;
 
             (colorTableContainer as IStackPanel).Orientation = Orientation.Horizontal;
-            (colorTableContainer as ITeltaTroControl).HorizontalAlignment = HorizontalAlignment.Left;
-            (colorTableContainer as ITeltaTroControl).Width = 120;
+            colorTableContainer.HorizontalAlignment = HorizontalAlignment.Left;
+            colorTableContainer.Width = 120;
             customControlColorTable.Width = 1;
 
             var colordropdown = new ColorMenuControl();
@@ -1107,36 +1106,36 @@ namespace TeltaTro.RasterEngine.UI.Addin
         #region MapSmoothnessSection
         private void CreateSmoothnessSection(IRibbonControlGroup tabGroup, ColorViewModel viewModel)
         {
-            var spbtnUnderview = tabGroup.Controls["Smoothness"] as IRibbonDropDownControl;
-            if (spbtnUnderview == null)
+            var spbtnSmoothness = tabGroup.Controls["Smoothness"] as IRibbonDropDownControl;
+            if (spbtnSmoothness == null)
             {
                 return;
             }
-            spbtnUnderview.Enabled = false;
-            spbtnUnderview.IsLarge = false;
-            spbtnUnderview.HorizontalAlignment = HorizontalAlignment.Left;
-            spbtnUnderview.VerticalAlignment = VerticalAlignment.Top;
+            spbtnSmoothness.Enabled = false;
+            spbtnSmoothness.IsLarge = false;
+            spbtnSmoothness.HorizontalAlignment = HorizontalAlignment.Left;
+            spbtnSmoothness.VerticalAlignment = VerticalAlignment.Top;
 
             string[] icons = GetSmoothnessIcon(MapSmoothnessOptions.None);
-            spbtnUnderview.LargeIcon = Helper.GetImagePathUri(icons[0]);
-            spbtnUnderview.SmallIcon = Helper.GetImagePathUri(icons[1]);
+            spbtnSmoothness.LargeIcon = Helper.GetImagePathUri(icons[0]);
+            spbtnSmoothness.SmallIcon = Helper.GetImagePathUri(icons[1]);
 
             viewModel.PropertyChanged += (sender, e) =>
             {
                 if ((e.PropertyName == "IsRasterHandlerUsed") || (e.PropertyName == "SelectedUnderviewMethod"))
                 {
-                    spbtnUnderview.Enabled = (viewModel.IsRasterHandlerUsed && (viewModel.SelectedUnderviewMethod == 0));
+                    spbtnSmoothness.Enabled = (viewModel.IsRasterHandlerUsed && (viewModel.SelectedUnderviewMethod == (int)UnderviewInterpolation.NoInterpolation));
                 }
                 else if (e.PropertyName == "SelectedUnderviewInterpolationMethod")
                 {
                     icons = GetSmoothnessIcon((MapSmoothnessOptions)viewModel.SelectedUnderviewInterpolationMethod);
-                    spbtnUnderview.LargeIcon = Helper.GetImagePathUri(icons[0]);
-                    spbtnUnderview.SmallIcon = Helper.GetImagePathUri(icons[1]);
-                    foreach (ITeltaTroControl item in spbtnUnderview.Controls)
+                    spbtnSmoothness.LargeIcon = Helper.GetImagePathUri(icons[0]);
+                    spbtnSmoothness.SmallIcon = Helper.GetImagePathUri(icons[1]);
+                    foreach (ITeltaTroControl item in spbtnSmoothness.Controls)
                     {
                         (item as IRibbonButtonControl).IsSelected = false;
                     }
-                    var res = spbtnUnderview.Controls.Cast<IRibbonButtonControl>().FirstOrDefault(x =>
+                    var res = spbtnSmoothness.Controls.Cast<IRibbonButtonControl>().FirstOrDefault(x =>
                             ((int)x.Tag).Equals(viewModel.SelectedUnderviewInterpolationMethod));
                     if (res != null)
                     {
@@ -1145,11 +1144,10 @@ namespace TeltaTro.RasterEngine.UI.Addin
                 }
             };
 
-            int i = 0;
             foreach (MapSmoothnessOptions method in Enum.GetValues(typeof(MapSmoothnessOptions)))
             {
                 icons = GetSmoothnessIcon(method);
-                var ribbonButton = AddChildRasterControls<IRibbonButtonControl>(spbtnUnderview, null,
+                var ribbonButton = AddChildRasterControls<IRibbonButtonControl>(spbtnSmoothness, null,
                     ControlType.Button,
                     method.ToString(),
                     method.ToString(),
@@ -1165,7 +1163,6 @@ namespace TeltaTro.RasterEngine.UI.Addin
                 ribbonButton.CommandParameter = (int)method;
                 ribbonButton.Command = CommandAdapters.ViewToContractAdapter(viewModel.UnderviewInterpolationCommand);
                 ribbonButton.IsSelected = viewModel.SelectedUnderviewInterpolationMethod == (int)method;
-                i++;
             }
         }
         #endregion
@@ -1417,8 +1414,8 @@ namespace TeltaTro.RasterEngine.UI.Addin
             var presenterCreateRaster = new CreateRasterMenuViewModel(commandGridCreation);
             createrasterMenu.DataContext = presenterCreateRaster;
 
-            var hostedcontentrgbSplit = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(createrasterMenu));
-            customGridCreation.SetContent(hostedcontentrgbSplit);
+            var hostedcontentGridCreation = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(createrasterMenu));
+            customGridCreation.SetContent(hostedcontentGridCreation);
             ITeltaTroControl multiFilesGridCreationContainer = tabGroup.Controls["MultiFileGridCreationContainer"];
             var customMultiFileGridCreation = (multiFilesGridCreationContainer as IControlGroup).Controls["MultiFileCustomGridCreation"] as IRibbonCustomControl;
             var ribbonButtonMultiFileGridCreation = (multiFilesGridCreationContainer as IControlGroup).Controls["MultiFileButtonGridCreation"] as IRibbonButtonControl;
@@ -1487,10 +1484,10 @@ namespace TeltaTro.RasterEngine.UI.Addin
 
                         _addInOptionPreferences.Command = CommandAdapters.ViewToContractAdapter(new RelayCommand((x) =>
                         {
-                            Window objectPreferencesWind = new PreferencesDialog(_helpInvoker) as Window;
-                            WindowInteropHelper helper = new WindowInteropHelper(objectPreferencesWind);
+                            var preferencesDialog = new PreferencesDialog(_helpInvoker);
+                            WindowInteropHelper helper = new WindowInteropHelper(preferencesDialog);
                             helper.Owner = MiApplication.MiApp.MainHwnd;
-                            objectPreferencesWind.ShowDialog();
+                            preferencesDialog.ShowDialog();
 
                             GC.Collect();
                             GC.WaitForPendingFinalizers();

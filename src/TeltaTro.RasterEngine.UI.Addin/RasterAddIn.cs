@@ -40,7 +40,7 @@ namespace TeltaTro.RasterEngine.UI.Addin
         {
             var preferencesDialog = new PreferencesDialog(helpTopic => Helper.InvokeHelp((int)helpTopic));
 
-            var ownerHandle = new WindowInteropHelper(preferencesDialog)
+            new WindowInteropHelper(preferencesDialog)
             {
                 Owner = MiApplication.MiApp.MainHwnd
             };
@@ -50,8 +50,8 @@ namespace TeltaTro.RasterEngine.UI.Addin
 
         public static string GetMbResString(int stringDefine)
         {
-            var resunalString = string.Concat("MB_" ,stringDefine);
-            return Resources.Strings.ResourceManager.GetString(resunalString) ?? string.Empty;
+            var resourceName = string.Concat("MB_" ,stringDefine);
+            return Resources.Strings.ResourceManager.GetString(resourceName) ?? string.Empty;
         }
 
         public void InitRIbbon()

@@ -1,4 +1,4 @@
-// Namespaces that first-commit using directives name and that hold no type the add-in needs.
+// Namespaces that using directives name and that hold no type the add-in needs.
 namespace TeltaTro.RasterEngine.UI.Addin.Events { }
 namespace TeltaTro.RasterEngine.UI.Addin.Extensions { }
 namespace TeltaTro.RasterEngine.UI.Common.Extensions { }

@@ -66,8 +66,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                     MiProAddInBase.RasterUserControlList.Add(new KeyValuePair<RasterAddInWindowType, UserControl>(RasterAddInWindowType.ColorTool, child));
 
                     child.DataContext = viewModel;
-                    NativeHandleContractInsulator viewControl = null;
-                    viewControl = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(child))
+                    var viewControl = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(child))
                     {
                         Name = RasterAddInConstants.RASTERADDIN_WINDOWNAME_COLOR
                     };
@@ -81,8 +80,8 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
                 viewModel.IsInitializing = false;
 
-                viewModel.ViewModelChanged -= new EventHandler<ColorVMBase>(viewModel_ViewModelChanged);
-                viewModel.ViewModelChanged += new EventHandler<ColorVMBase>(viewModel_ViewModelChanged);
+                viewModel.ViewModelChanged -= viewModel_ViewModelChanged;
+                viewModel.ViewModelChanged += viewModel_ViewModelChanged;
 
                 SetActiveTab(RasterAddInConstants.RASTERADDIN_WINDOWNAME_COLOR);
             }
@@ -100,11 +99,10 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
         /// <returns><c>true</c> if this instance can execute the specified parameter; otherwise, <c>false</c>.</returns>
         public override bool CanExecute(object parameter)
         {
-            bool cantestslabat = false;
             IMiTable table = AddInRibbon.GetActiveTable();
-            cantestslabat = table != null ? table.IsRasterHandlerUsed : false;
+            bool isRasterHandlerUsed = table != null ? table.IsRasterHandlerUsed : false;
 
-            return ColorVm.ColorViewModel.CanApplyColorSetting(table?.ImageFileName, ColorChangeOptions.None, cantestslabat);
+            return ColorVm.ColorViewModel.CanApplyColorSetting(table?.ImageFileName, ColorChangeOptions.None, isRasterHandlerUsed);
         }
 
         private void viewModel_ViewModelChanged(object sender, ColorVMBase newViewModel)
@@ -112,8 +110,8 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
             InitVmEventHandler(newViewModel);
             newViewModel.IsInitializing = true;
 
-            newViewModel.ViewModelChanged -= new EventHandler<ColorVMBase>(viewModel_ViewModelChanged);
-            newViewModel.ViewModelChanged += new EventHandler<ColorVMBase>(viewModel_ViewModelChanged);
+            newViewModel.ViewModelChanged -= viewModel_ViewModelChanged;
+            newViewModel.ViewModelChanged += viewModel_ViewModelChanged;
         }
         #endregion
 

@@ -103,7 +103,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                     ucWindow.ControlName = RasterAddInConstants.RASTERADDIN_WINDOWNAME_CALCULATOR;
                     child = ucWindow;
 
-                    ((Calculator)child).NativeOwner = TeltaTroApplication.MainHwnd;
+                    ucWindow.NativeOwner = TeltaTroApplication.MainHwnd;
 
 
                     /* some how hard coding the desiredWidth will cause the layout mess up */
@@ -120,8 +120,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                     child.DataContext = viewModelContext;
                     UserControlDataContext = viewModelContext;
                     UserControlDataContext.RequestNewDocumentWindow += UserControlDataContext_RequestNewDocumentWindow;
-                    NativeHandleContractInsulator viewControl = null;
-                    viewControl = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(child))
+                    var viewControl = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(child))
                     {
                         Name = RasterAddInConstants.RASTERADDIN_WINDOWNAME_CALCULATOR
                     };

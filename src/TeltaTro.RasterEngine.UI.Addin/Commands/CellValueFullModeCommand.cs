@@ -82,8 +82,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
                 child.DataContext = viewModel;
                 InitVmEventHandler(viewModel);
-                NativeHandleContractInsulator viewControl = null;
-                viewControl = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(child))
+                var viewControl = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(child))
                 {
                     Name = RasterAddInConstants.RASTERADDIN_WINDOWNAME_CELLVALUE
                 };

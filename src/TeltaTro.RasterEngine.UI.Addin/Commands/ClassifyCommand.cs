@@ -60,8 +60,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                     MiProAddInBase.RasterUserControlList.Add(new KeyValuePair<RasterAddInWindowType, UserControl>(RasterAddInWindowType.Classify, child));
 
                     child.DataContext = reClassifyViewModel;
-                    NativeHandleContractInsulator viewControl = null;
-                    viewControl = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(child))
+                    var viewControl = new NativeHandleContractInsulator(FrameworkElementAdapters.ViewToContractAdapter(child))
                     {
                         Name = RasterAddInConstants.RASTERADDIN_WINDOWNAME_CLASSIFY
                     };

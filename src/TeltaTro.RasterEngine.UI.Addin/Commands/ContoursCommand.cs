@@ -7,7 +7,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
     using TeltaTro.RasterEngine.Common.Utilities.CrossPlatform.Processing.Contours;
     using TeltaTro.RasterEngine.OM;
     using TeltaTro.Types;
-    using OM;
     using ViewModels.Analysis;
     using UI.Resources;
     using System;

@@ -9,7 +9,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
     using TeltaTro.RasterEngine.Common.Utilities.CrossPlatform.Processing.Conversion;
     using TeltaTro.RasterEngine.OM;
     using TeltaTro.Types;
-    using OM;
     using ViewModels.Processing;
     using UI.Resources;
     using Controls;

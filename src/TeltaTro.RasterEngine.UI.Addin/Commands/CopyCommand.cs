@@ -10,7 +10,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
     using TeltaTro.RasterEngine.IO.TableOperations;
     using TeltaTro.RasterEngine.OM;
     using TeltaTro.Types;
-    using OM;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -46,7 +45,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                 vm.ActiveRasterItem = vm.FileDetails.FirstOrDefault(x => x.RasterItem.RasterItemFullName == currentfilename);
                 Func<RasterOperationTracker, int> _addTaskDelegate = tracker =>
                 {
-                    bool isToolRunning = MiUtility.Instance.WindowList.Any(x => x != null && x.WindowType == WindowType.RasterRibbonTool);
                     int taskId = 0;
                     if (PreferenceProvider.RunTaskInSequentialMode)
                     {

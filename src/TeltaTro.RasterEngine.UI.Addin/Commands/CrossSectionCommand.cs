@@ -63,14 +63,11 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
             if (userControl == null)
             {
                 // Create a new addin window
-                var p = new Controls.CrossSection
+                userControl = new Controls.CrossSection
                 {
                     ControlName = RasterAddInConstants.RASTERADDIN_WINDOWNAME_CROSSSECTION,
                     DataContext = vm
                 };
-
-                // assign it to our user control
-                userControl = p;
 
                 // docking properties for the addin window
                 var settings = AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_CROSSSECTION, 500,
@@ -106,7 +103,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
             }
 
             MiApplication.MiAppEvents.WindowActivated -= MiAppEvents_WindowActivated;
-            MiApplication.MiAppEvents.WindowActivated += new System.EventHandler<WindowActivatedEventArgs>(MiAppEvents_WindowActivated);
+            MiApplication.MiAppEvents.WindowActivated += MiAppEvents_WindowActivated;
 
             if (_windowChangedHandler == null)
                 _windowChangedHandler = (o, e) => MiAppEvents_WindowChanged(o, e, vm);
@@ -119,7 +116,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
             AddIn.EnableObjSelChangeHandler(true);
             MiApplication.MiAppEvents.WindowClosed -= MiAppEvents_WindowClosed;
-            MiApplication.MiAppEvents.WindowClosed += new System.EventHandler<IWindowInfo>(MiAppEvents_WindowClosed);
+            MiApplication.MiAppEvents.WindowClosed += MiAppEvents_WindowClosed;
             MiApplication.MiAppEvents.WindowStateChanged -= MiAppEventsOnWindowStateChanged;
             MiApplication.MiAppEvents.WindowStateChanged += MiAppEventsOnWindowStateChanged;
             if (_objSelChangedHandler == null)

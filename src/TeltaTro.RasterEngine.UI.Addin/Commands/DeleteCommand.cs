@@ -39,12 +39,11 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 				rasterFileDetails.DataContext = deleteVM;
 
 
-				var windowHandel = TeltaTroApplication.MainHwnd;
 
 				var deleteRasterWindow = CommonDialogueWindowProvider.CreateandShowCommonDialogueWindow(CommonDialogueWindowProvider.DialogueType.Delete, rasterFileDetails, deleteVM, false, Strings.DeleteRaster_Title, Strings.DeleteRaster_Delete, false);
 
 				rasterFileDetails.AssociatedWindow = deleteRasterWindow;
-				deleteRasterWindow.AddRasterWindowProperties(windowHandel);
+				deleteRasterWindow.AddRasterWindowProperties(TeltaTroApplication.MainHwnd);
 				deleteRasterWindow.WindowClosedHandler = () => CommonDialogueWindowProvider.RemoveWindow(CommonDialogueWindowProvider.DialogueType.Delete);
 				deleteRasterWindow.ShowDialog();
 			}

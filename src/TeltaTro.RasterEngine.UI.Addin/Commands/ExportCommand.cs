@@ -53,7 +53,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 						Name = RasterAddInConstants.RASTERADDIN_WINDOWNAME_EXPORT
 					};
 
-					var exampleMiWin = new MiWindow(
+					var exportMiWin = new MiWindow(
 							TeltaTroApplication.DockingManager.DockUserControl(
 							exportMiProContainer,
 							Strings.WindowCaption_Export,
@@ -62,7 +62,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 							RasterAddInWindowType.Export,
 							RasterAddInConstants.RASTERADDIN_WINDOWNAME_EXPORT);
 
-					AddIn.AddToAddinWindowList(exampleMiWin);
+					AddIn.AddToAddinWindowList(exportMiWin);
 				}
 				else
 				{

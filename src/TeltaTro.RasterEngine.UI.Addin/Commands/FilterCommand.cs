@@ -55,7 +55,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 						Name = RasterAddInConstants.RASTERADDIN_WINDOWNAME_FILTER
 					};
 
-					var exampleMiWin = new MiWindow(
+					var filterMiWin = new MiWindow(
 							TeltaTroApplication.DockingManager.DockUserControl(
 							filterMiProContainer,
 							Strings.WindowCaption_Filter,
@@ -64,7 +64,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 							RasterAddInWindowType.Filter,
 							RasterAddInConstants.RASTERADDIN_WINDOWNAME_FILTER);
 
-					AddIn.AddToAddinWindowList(exampleMiWin);
+					AddIn.AddToAddinWindowList(filterMiWin);
 				}
 				else
 				{

@@ -10,7 +10,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
     using TeltaTro.RasterEngine.Common.Utilities.CrossPlatform.Processing.Conversion;
     using TeltaTro.RasterEngine.IO.Enums;
     using TeltaTro.RasterEngine.OM;
-    using OM;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -44,7 +44,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                 vm.ActiveRasterItem = vm.FileDetails.FirstOrDefault(x => x.RasterItem.RasterItemFullName == activeWindowName);
                 Func<RasterOperationTracker, int> addTask = tracker =>
                 {
-                    var windCount = RasterEngine.OM.MiUtility.Instance.WindowList.Any(x => (x != null && x.WindowType == TeltaTro.Types.WindowType.ResultsView));
                     return this.TeltaTroApplication.BackgroundTasks.AddTask(tracker, true);
                 };
                 vm.AddTaskToTaskManager = addTask;
@@ -63,8 +62,8 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
                 rasterFileDetailsControl.AssociatedWindow = dlg;
                 dlg.AddRasterWindowProperties(this.TeltaTroApplication.MainHwnd);
-                dlg.WindowClosedHandler = new Action(() =>
-                { CommonDialogueWindowProvider.RemoveWindow(CommonDialogueWindowProvider.DialogueType.Rename); });
+                dlg.WindowClosedHandler = () =>
+                { CommonDialogueWindowProvider.RemoveWindow(CommonDialogueWindowProvider.DialogueType.Rename); };
                 dlg.ShowDialog();
             }
             catch (Exception ex)

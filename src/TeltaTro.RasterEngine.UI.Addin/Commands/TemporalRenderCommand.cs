@@ -50,13 +50,10 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                 InitVmEventHandler(viewModel);
 
                 // Create a new window
-                var p = new Controls.TemporalRender
+                userControl = new Controls.TemporalRender
                 {
                     ControlName = RasterAddInConstants.RASTERADDIN_WINDOWNAME_TEMPORALRENDER
                 };
-
-                // assign it to our user control
-                userControl = p;
 
                 // docking properties for the dock manager
                 var settings = AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_TEMPORALRENDER, 500,
@@ -84,7 +81,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
                 AddIn.AddToAddinWindowList(window);
                 _windowId = window.WindowId;
-                MiApplication.MiAppEvents.WindowClosed += new System.EventHandler<IWindowInfo>(MiAppEvents_WindowClosed); 
+                MiApplication.MiAppEvents.WindowClosed += MiAppEvents_WindowClosed; 
 
             }
 
@@ -109,7 +106,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
             if (viewModel != null)
                 viewModel.StopAnimation();
-            MiApplication.MiAppEvents.WindowClosed -= new System.EventHandler<IWindowInfo>(MiAppEvents_WindowClosed);
+            MiApplication.MiAppEvents.WindowClosed -= MiAppEvents_WindowClosed;
         }
     }
 }

@@ -56,12 +56,10 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                 {
 
                     // Create a new window
-                    var p = new Controls.Analysis.ViewShed()
+                    userControl = new Controls.Analysis.ViewShed()
                     {
                         ControlName = RasterAddInConstants.RASTERADDIN_WINDOWNAME_VIEWSHED
                     };
-                    // assign it to our user control
-                    userControl = p;
 
                     // docking properties for the addin window
                     var settings = AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_VIEWSHED,

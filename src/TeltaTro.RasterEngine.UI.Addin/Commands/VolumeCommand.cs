@@ -50,13 +50,10 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
 
 
                 // Create a new window
-                var p = new Controls.Analysis.Volume()
+                userControl = new Controls.Analysis.Volume()
                 {
                     ControlName = RasterAddInConstants.RASTERADDIN_WINDOWNAME_VOLUME
                 };
-
-                // assign it to our user control
-                userControl = p;
 
                 // docking properties for the addin window
                 var settings = AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_VOLUME,

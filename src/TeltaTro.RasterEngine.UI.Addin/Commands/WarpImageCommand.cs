@@ -53,13 +53,10 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
             {
 
                 // Create a new window
-                var p = new WarpImageControl
+                userControl = new WarpImageControl
                 {
                     ControlName = RasterAddInConstants.RASTERADDIN_WINDOWNAME_WARPIMAGE
                 };
-
-                // assign it to our user control
-                userControl = p;
 
                 // docking properties for the addin window
                 var settings = AddDockingProperties(RasterAddInConstants.RASTERADDIN_WINDOWNAME_WARPIMAGE, 500,

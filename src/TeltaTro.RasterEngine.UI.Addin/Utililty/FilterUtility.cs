@@ -23,7 +23,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Utililty
         {
             _filterList = new List<Filter>();
             try
-            {   _filterList = new List<Filter>();
+            {
                 ReadFiles(SmoothningFoldername, _filterList);
                 ReadFiles(EnhancementFolderName, _filterList);              
                 LoadCustomFilters();
