@@ -74,7 +74,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             InMemoryTeltaTroPro host = TestHost.Fresh();
             string grid = TestHost.WriteGrid(10, "1 2", "3 4");
             host.OpenTable("Dem", "dem.tab", TableKind.Grid, grid, true);
-            var label = (HostControl)(host.StatusBar.Controls["CellValueStatus"] ?? host.StatusBar.Controls.Add("CellValueStatus", "", ControlType.Label));
+            var label = host.StatusBar.Controls["CellValueStatus"] ?? host.StatusBar.Controls.Add("CellValueStatus", "", ControlType.Label);
             var vm = new CellValueViewModel(grid, new[] { grid }) { MapCoordinateX = 15, MapCoordinateY = 5 };
 
             vm.GetCellValueInfoRandom(false);
@@ -98,19 +98,19 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             File.WriteAllText(Path.Combine(folder, "dem.tab"), "tab");
             File.WriteAllText(Path.Combine(folder, "dem.old.asc"), "another raster");
             SetRasterItem(dem, RasterItemType.Standard);
-            Func<RasterOperationTracker, int> tasks = x => host.BackgroundTasks.AddTask(x, true);
+            Func<RasterOperationTracker, int> addTask = x => host.BackgroundTasks.AddTask(x, true);
 
-            var copy = new CopyRasterViewModel { AddTaskToTaskManager = tasks, TargetFileName = "copy", DoDisplay = true };
+            var copy = new CopyRasterViewModel { AddTaskToTaskManager = addTask, TargetFileName = "copy", DoDisplay = true };
             new CopyCommand<IRibbonButtonControl>(null, host, Button(host)).AttachCommandForShowOutput(copy);
             copy.ExecuteCommand.Execute(copy.FileDetails.Single());
             Assert.Single(host.Tables, x => x.ImageFile == Path.Combine(folder, "copy.asc"));
 
-            var rename = new RenameRasterViewModel { AddTaskToTaskManager = tasks };
+            var rename = new RenameRasterViewModel { AddTaskToTaskManager = addTask };
             rename.FileDetails.Single().TargetName = "renamed.asc";
             rename.ExecuteCommand.Execute(rename.FileDetails);
 
             SetRasterItem(Path.Combine(folder, "copy.asc"), RasterItemType.Grid);
-            var delete = new DeleteRasterViewModel { AddTaskToTaskManager = tasks };
+            var delete = new DeleteRasterViewModel { AddTaskToTaskManager = addTask };
             delete.ActiveRasterItem = delete.FileDetails.Single();
             delete.ExecuteCommand.Execute(null);
 

@@ -28,7 +28,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
         public void RasterToolButtons_AreEnabledWhileTheFrontMapShowsAGridLayer()
         {
             InMemoryTeltaTroPro host = TestHost.Fresh();
-            var button = (IControl)host.CreateControl(ControlType.ToolButton, "Tool", "Tool");
+            var button = host.CreateControl(ControlType.ToolButton, "Tool", "Tool");
             RasterToolButtonEnableBehavior.Instance.AddRibbonButton(button);
             host.OpenTable("Roads", "roads.tab", TableKind.Vector);
             host.OpenTable("Dem", "dem.tab", TableKind.Grid, "dem.asc");

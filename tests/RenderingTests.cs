@@ -63,7 +63,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
                 "SelectedFieldInfo", "BandItemSource", "SelectedPseudoBandInfo", "SelectedRenderStyleType", "SelectedUnderviewMethod" });
 
             raised.Clear();
-            viewModel.DisplayModeCommand.Execute(2);
+            viewModel.DisplayModeCommand.Execute((int)RenderStyleType.Classified);
             Assert.Equal(RenderStyleType.Classified, viewModel.SelectedRenderStyleType);
             Assert.Equal(new[] { "SelectedRenderStyleType" }, raised);
 
@@ -85,7 +85,7 @@ namespace TeltaTro.RasterEngine.UI.Addin.Tests
             string grid = TestHost.WriteGrid(1, "1 2", "3 4");
             var viewModel = new ColorViewModel(null);
             viewModel.SetActiveRenderSettings(grid, true);
-            viewModel.DisplayModeCommand.Execute(1);
+            viewModel.DisplayModeCommand.Execute((int)RenderStyleType.Multiband);
             viewModel.SaveRenderSettings(ColorChangeType.DisplayMode);
             viewModel.UnderviewInterpolationCommand.Execute((int)AddInRibbon.MapSmoothnessOptions.High);
 

@@ -35,7 +35,6 @@ namespace TeltaTro.RasterEngine.UI.Addin.Commands
                 System.Windows.Controls.UserControl mainWindow;
                 var regionInspectVm = new RegionInspectViewModel();
                 InValidateAddInWindowList();
-                var win = MiUtility.Instance.CurrentActiveWindow;
                 MiProAddInBase.RasterUserControlList.TryGetValue(RasterAddInWindowType.RegionInspection, out mainWindow);
 
                 regionInspectVm.TaskTile = RasterEngine.UI.Resources.Strings.ResourceManager.GetString("Ribbon_RegionInspection");

@@ -164,7 +164,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
             Raster raster = OpenRaster(fileName);
             FieldItemSource = raster == null ? null : new ObservableCollection<RasterField>(raster.Fields);
             ActiveColorTable = raster == null ? null : new ColorTableInfo(Saved(ColorTableKey) ?? DefaultColorTable);
-            _selectedUnderviewMethod = int.Parse(Saved(UnderviewKey) ?? "0");
+            _selectedUnderviewMethod = int.Parse(Saved(UnderviewKey) ?? ((int)UnderviewInterpolation.NoInterpolation).ToString());
             OnPropertyChanged(nameof(IsRasterHandlerUsed));
             OnPropertyChanged(nameof(ActiveColorTable));
             OnPropertyChanged(nameof(FieldItemSource));

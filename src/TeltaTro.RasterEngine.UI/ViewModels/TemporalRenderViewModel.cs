@@ -50,7 +50,7 @@ namespace TeltaTro.RasterEngine.UI.ViewModels
                 if (_frames.Length > 0)
                 {
                     SynchronizationContext uiContext = SynchronizationContext.Current ?? new SynchronizationContext();
-                    _animation = new Timer(_ => uiContext.Post(frame => ShowNextFrame(), null), null, TimeSpan.Zero, interval);
+                    _animation = new Timer(_ => uiContext.Post(state => ShowNextFrame(), null), null, TimeSpan.Zero, interval);
                 }
             }
         }
